@@ -154,7 +154,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
         hasShowCharacterScreen = true;
         characterScreen.gameObject.SetActive(true);
         characterScreen.MoveToPostion(0);
-        logo.MoveToPostion(0, true);
+        logo.MoveToPostion(0, true, 0);
     }
 
     public override void BringScreenInView(GM_UIConstants.UI_Screens screen)

@@ -18,7 +18,7 @@ public class GangWarSlots_NewsUI : MonoBehaviour
     {
         cachedNews = newsDetail;
         portrait.SetSprite(Constants.getNameFromItemID(newsDetail.initiatorcharacterId));
-        message.text = Constants.ResolveTextSize(newsDetail.Result,32);
+        message.text = GenericMenus.GM_UIConstants.ResolveTextSize(newsDetail.Result,32);
         time.text = newsDetail.EventBefore;
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Methods {
+public static class Methods {
 
 	private const string key_Sound = "Sound";
 
@@ -17,7 +17,7 @@ public class Methods {
 		}
 	}
 
-	public static void playSound(AudioSource audio) {
+	public static void playSound(this AudioSource audio) {
 		if(!SoundEnabled) return;
 		if(audio == null) {
 			return;
@@ -29,7 +29,7 @@ public class Methods {
 	/// Tweens to pScale and back through one ping-pong cycle. Does nothing and never calls
 	/// pOnComplete if the object is null.
 	/// </summary>
-	public static void scaleUpDown(GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete)
+	public static void scaleUpDown(this GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete = null)
 	{
 			if( pGameObject == null)
 			{
@@ -47,7 +47,7 @@ public class Methods {
 	/// <summary>
 	/// Ping-pongs with no repeat count set, so it keeps looping and pOnComplete may never fire.
 	/// </summary>
-	public static void scaleUpDownContinuous(GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete)
+	public static void scaleUpDownContinuous(this GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete = null)
 	{
 		if( pGameObject == null)
 		{
@@ -65,7 +65,7 @@ public class Methods {
 	/// <summary>
 	/// easeOutBack overshoots past pScale before settling on it.
 	/// </summary>
-	public static void scalePopUp(GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete)
+	public static void scalePopUp(this GameObject pGameObject, float pScale, float pTime, System.Action pOnComplete = null)
 	{
 		if( pGameObject == null)
 		{

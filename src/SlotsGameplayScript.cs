@@ -27,6 +27,7 @@ public class SlotsGameplayScript : MonoBehaviour {
 
 	void Awake()
 	{
+		GPC.reset();
 		inAppButton.SetActive(false);
         topBar.UpdateCash(GM_UIConstants.getUserCash());
         var userLevelInfo = GM_UIConstants.getUserLevelInfo();
@@ -91,7 +92,7 @@ public class SlotsGameplayScript : MonoBehaviour {
         {
 			playerSpinner.energyBarHandler.disableAllButtons();
             SoundManager.Instance.playNormalSound("die", 0.0f);
-            if (userKilled == GPC.User.PLAYER)
+            if (userKilled == GPC.User.Local)
             {
                 playerSpinner.deathAnimation();
                 opponenetSpinner.winAnimation();
@@ -188,7 +189,7 @@ public class SlotsGameplayScript : MonoBehaviour {
 			GAEventLogger.AppendAndLogEvent (ref GAEventLogger.GameplayTutorialFlow, "TutorialCompleteCallSent");
 		}
 		// The player wins when the one who died is not the player.
-		bool winPlayer = (userKilled != GPC.User.PLAYER);
+		bool winPlayer = (userKilled != GPC.User.Local);
 		int mission_type= 0;
 		int enemy_defeat = 0;
 		int isWin = winPlayer ? 1 : 0;

@@ -17,7 +17,7 @@ public class SoundManager : MonoBehaviour {
    /// <summary>
    /// key is the name of a child of attackSounds holding the AudioSource.
    /// </summary>
-   public void playattackSound(string key,float delay)
+   public void playattackSound(string key,float delay = 0)
     {
         GameObject go = attackSounds.transform.FindChild(key).gameObject;
         if (go != null)
@@ -29,7 +29,7 @@ public class SoundManager : MonoBehaviour {
     }
 
 
-    public void playNormalSound(string key, float delay)
+    public void playNormalSound(string key, float delay = 0)
     {
         // key is the name of a direct child of this object.
         GameObject go = this.transform.FindChild(key).gameObject;
