@@ -1,8 +1,8 @@
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 using DustinHorne.Json.Examples;
 using UnityEngine;
 using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class JsonSamplesTests
 {
