@@ -25,9 +25,6 @@ public class LeaderboardViewHandler : GM_UIView {
 		cachedNews = news;
 		rowCount = count;
 		remainingSeconds = seconds;
-		Constants.DailyTimer = board.dailyRemainingSeconds;
-		Constants.WeeklyTimer = board.WeeklyRemainingSeconds;
-		Constants.MonthlyTimer = board.MonthlyRemainingSeconds;
 
 		for(int i = 0; i < topRows.Length; i++) {
 			bool hasGang = i < count && i < board.ListGang.Count;

@@ -29,7 +29,7 @@ class Gang
 
 static class Server
 {
-	const int StarterGold = 100, HealthInterval = 60, StaminaInterval = 6, StaminaPerFight = 10;
+	const int StarterGold = 200, HealthInterval = 60, StaminaInterval = 6, StaminaPerFight = 10;
 	static readonly string[] StarterItems = { "Character_01", "attack_1", "attack_2", "attack_3", "attack_4", "health_1", "energy_1", "energy_2", "defense_1" };
 	// Slots 1-4 attack, 5 health, 6-7 energy, 8 defense, as the store's slot buttons.
 	static readonly Dictionary<string, int[]> SlotsFor = new Dictionary<string, int[]> { ["attack"] = new[] { 1, 2, 3, 4 }, ["health"] = new[] { 5 }, ["energy"] = new[] { 6, 7 }, ["defense"] = new[] { 8 } };

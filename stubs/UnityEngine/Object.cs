@@ -222,7 +222,7 @@ namespace UnityEngine
 		{
 			bool was = gameObject.activeInHierarchy;
 			Vector3 world = position;
-			if (_parent != null) _parent.children.Remove(this);
+			if (_parent != null) _parent.children.RemoveAll(c => ReferenceEquals(c, this));
 			_parent = p;
 			if (p != null) p.children.Add(this);
 			if (worldPositionStays) position = world;

@@ -101,13 +101,13 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToList()) if (!c.done && Ready(c)) Step(c);
 			foreach (var inv in invokes.Where(i => i.Item3 <= now + 1e-9).ToList())
 			{
-				invokes.Remove(inv);
+				invokes.RemoveAll(i => ReferenceEquals(i, inv));
 				if (inv.Item1 == null) continue;
 				if (inv.Item4 >= 0) invokes.Add(Tuple.Create(inv.Item1, inv.Item2, inv.Item3 + inv.Item4, inv.Item4));
 				Call(inv.Item1, inv.Item2, null, false);
 			}
 			foreach (Behaviour b in live) if (b.live && !b.destroyed) Call(b, "LateUpdate", null, false);
-			foreach (var d in doomed.Where(d => d.Item2 <= now + 1e-9).ToList()) { doomed.Remove(d); if (!d.Item1.destroyed) DestroyNow(d.Item1); }
+			foreach (var d in doomed.Where(d => d.Item2 <= now + 1e-9).ToList()) { doomed.RemoveAll(x => ReferenceEquals(x, d)); if (!d.Item1.destroyed) DestroyNow(d.Item1); }
 			if (pendingAsync != null && !pendingAsync.isDone && pendingAsync.readyFrame <= frame) { pendingLevel = pendingAsync.level; pendingAsync.isDone = true; pendingAsync = null; }
 			if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadScene(level); }
 		}
@@ -191,7 +191,7 @@ namespace UnityEngine
 			{
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToList()) DestroyNow(c);
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				if (go.transform.parent != null) go.transform.parent.children.RemoveAll(c => ReferenceEquals(c, go.transform));
 				go.destroyed = true;
 				return;
 			}
@@ -204,7 +204,7 @@ namespace UnityEngine
 				invokes.RemoveAll(i => i.Item1 == b);
 			}
 			obj.destroyed = true;
-			if (obj is Component && !(obj is Transform)) ((Component)obj).go.components.Remove((Component)obj);
+			if (obj is Component && !(obj is Transform)) ((Component)obj).go.components.RemoveAll(c => ReferenceEquals(c, obj));
 		}
 
 		internal static GameObject Clone(GameObject source, Transform parent, Dictionary<Object, Object> map)

@@ -1,0 +1,78 @@
+using UnityEngine;
+using System;
+
+/// <summary>
+/// The game's scenes, built in code as the editor would lay them out: only the objects and links the
+/// scripts look up or bind. Art is left blank. On-screen objects stand near the origin; hidden
+/// screens wait off to the side at their hide positions.
+/// </summary>
+public static partial class GameScenes
+{
+	public const string First = "SplashScreen";
+	public static readonly Vector3 Hidden = new Vector3(0, 40, 0);
+
+	public static void Register()
+	{
+		Player.AddScene("SplashScreen", BuildSplash);
+		Player.AddScene("LoadingScene", BuildLoading);
+		Player.AddScene("MainMenu", BuildMainMenu);
+		Player.AddScene("SlotsGameplay", BuildSlotsGameplay);
+	}
+
+	static GameObject Node(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.SetParent(parent, false);
+		return go;
+	}
+
+	static GameObject Node(string name, Transform parent, Vector3 position)
+	{
+		GameObject go = Node(name, parent);
+		go.transform.localPosition = position;
+		return go;
+	}
+
+	/// <summary>Adds a component and sets its serialized fields from name, value pairs.</summary>
+	static T Add<T>(GameObject go, params object[] fields) where T : Component
+	{
+		T c = go.GetComponent<T>();
+		if (c == null) c = go.AddComponent<T>();
+		for (int i = 0; i < fields.Length; i += 2) Player.SetField(c, (string)fields[i], fields[i + 1]);
+		return c;
+	}
+
+	static TextMesh Text(string name, Transform parent, string text = "")
+	{
+		return Add<TextMesh>(Node(name, parent), "text", text);
+	}
+
+	static tk2dSprite Sprite(string name, Transform parent, string sprite = "")
+	{
+		tk2dSprite s = Add<tk2dSprite>(Node(name, parent));
+		if (sprite != "") s.SetSprite(sprite);
+		return s;
+	}
+
+	/// <summary>A tappable button that sends its message to the target.</summary>
+	static tk2dUIItem Button(string name, Transform parent, GameObject target, string message)
+	{
+		GameObject go = Node(name, parent);
+		Add<Collider>(go);
+		return Add<tk2dUIItem>(go, "sendMessageTarget", target, "SendMessageOnClickMethodName", message);
+	}
+
+	/// <summary>A sliding screen: position 0 shows it, position 1 hides it.</summary>
+	static GameObject Screen(string name, Transform parent, bool shown = false)
+	{
+		GameObject go = Node(name, parent, shown ? Vector3.zero : Hidden);
+		Add<AnimateTweenUsingPositionArray>(go, "positionTarget", new Vector3[] { Vector3.zero, Hidden }, "time", 0.3f);
+		return go;
+	}
+
+	static void BuildLoading()
+	{
+		GameObject root = Node("LoadingScreen", null);
+		Add<SwitchScreenScript>(root, "loading", Text("LoadingText", root.transform));
+	}
+}

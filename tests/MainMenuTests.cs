@@ -1,0 +1,161 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The start and the main menu, through the game's own scenes and the server stand-in.</summary>
+public class MainMenuTests
+{
+	/// <summary>A player past both tutorials, so the menu's buttons do what they say.</summary>
+	static string StartPastTutorials()
+	{
+		Game.Start();
+		PreferenceManager.setGameTutorialShown();
+		PreferenceManager.setStoreTutorialShown();
+		return Game.Restart();
+	}
+
+	[Fact]
+	public void StartLogsInByDeviceAndShowsTheGangOnTheMainMenu()
+	{
+		string screen = Game.Start();
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Contains("text CashText: 200", screen);
+		Assert.Contains("text LevelText: Level: 1", screen);
+		Assert.Contains("sprite HealthBar: health_bar\n", screen);
+		Assert.Contains("sprite StaminaBar: stamina_bar\n", screen);
+		Assert.Contains("text Price_Character_01: Selected", screen);
+		Assert.Equal(1f, HealthManager.HealthPercentage);
+		Assert.Empty(Player.Errors);
+	}
+
+	[Fact]
+	public void CharacterBoughtIsSelectedAndStaysOwned()
+	{
+		Game.Start();
+		string screen = Game.Do("tap Buy_Character_02");
+		Assert.Contains("text CashText: 50", screen);
+		Assert.Contains("text Price_Character_02: Selected", screen);
+		Assert.Contains("text Price_Character_01: Purchased", screen);
+		screen = Game.Do("tap Select_Character_01");
+		Assert.Contains("text Price_Character_01: Selected", screen);
+		screen = Game.Restart();
+		Assert.Contains("text Price_Character_02: Purchased", screen);
+		Assert.Contains("text Price_Character_01: Selected", screen);
+		Assert.Contains("text CashText: 50", Game.Do("tap Buy_Character_04"));
+		Assert.Contains("text Coins1: 50", GameHost.Screen());
+	}
+
+	[Fact]
+	public void StoreBrowsesBuysAndEquips()
+	{
+		StartPastTutorials();
+		string screen = Game.Do("tap PlayButton");
+		Assert.Contains("text StoreMessage: Select an item to Purchase or Equip", screen);
+		Assert.Contains("sprite ItemSprite1: attack_4", screen);
+		Assert.Contains("sprite ItemSprite3: attack_6", Game.Do("tap RightArrow", "tap LeftArrow"));
+		Assert.Contains("sprite ItemSprite1: defense_1", Game.Do("tap DefenceTypeButton"));
+		Game.Do("tap AttackTypeButton");
+		screen = Game.Do("tap Item2");
+		Assert.Contains("text CashText: 140", screen);
+		Assert.Contains("text Cost2: Purchased", screen);
+		Assert.Contains("text StoreMessage: Select a slot to place item", screen);
+		Assert.Contains("sprite SlotItem2: attack_5", Game.Do("tap 2"));
+		Assert.Equal("attack_5", Constants.CachedServerData_Slots.First(s => s.slot == 2).Itemname);
+		Assert.Contains("text Coins1: 50", Game.Do("tap Item3", "tap RightArrow", "tap Item1"));
+		Game.Restart();
+		Assert.Equal(1, Constants.GetItemInfo("attack_5").count);
+	}
+
+	[Fact]
+	public void RefillsForCoinsAndOverTime()
+	{
+		StartPastTutorials();
+		StaminaManager.SetStaminaValues(5);
+		string screen = Game.Do("tap PlayButton", "tap FightButton");
+		Assert.Contains("text StaminaMessage: Your stamina will increase in", screen);
+		screen = Game.Do("tap RefillStaminaButton");
+		Assert.Contains("text CashText: 190", screen);
+		Assert.Equal(1f, StaminaManager.StaminaPercentage);
+		HealthManager.SetHealthValues(2);
+		Assert.Contains("text HealthMessage: Your health will increase in", Game.Do("tap FightButton"));
+		Assert.Contains("text CashText: 187", Game.Do("tap RefillHealthButton"));
+		HealthManager.SetHealthValues(30);
+		Assert.Contains("text SuggestionMessage: Your health will fill in", Game.Do("tap FightButton"));
+		Game.Do("tap SuggestionCancelButton");
+		StaminaManager.SetStaminaValues(99);
+		Player.Log.Clear();
+		Game.Do("wait 8");
+		Assert.Equal(1f, StaminaManager.StaminaPercentage);
+		Assert.Contains("Sync: Success", string.Join("\n", Player.Log));
+	}
+
+	[Fact]
+	public void LeaderboardShowsTheRanksAndHidesOnBack()
+	{
+		StartPastTutorials();
+		string screen = Game.Do("tap LeaderboardButton");
+		Assert.Contains("text Rank1: 1. ", screen);
+		Assert.Contains("text UserPosition: Your Rank: ", screen);
+		Assert.Contains("AdManager: content request for placement gangwars_leaderboard_promo", screen);
+		Assert.DoesNotContain("text UserPosition", Game.Do("back"));
+	}
+
+	[Fact]
+	public void BackKeyWalksTheBackStackThenQuits()
+	{
+		StartPastTutorials();
+		Assert.Contains("text StoreMessage", Game.Do("tap PlayButton"));
+		Assert.Contains("text Coins1: 50", Game.Do("tap CoinStoreButton"));
+		string screen = Game.Do("back");
+		Assert.DoesNotContain("text Coins1", screen);
+		Assert.Contains("text StoreMessage", screen);
+		Assert.DoesNotContain("text StoreMessage", Game.Do("back"));
+		Assert.False(Player.HasQuit);
+		Game.Do("back");
+		Assert.True(Player.HasQuit);
+	}
+
+	[Fact]
+	public void ErrorScreenWhileTheServerIsDownThenRetryLogsIn()
+	{
+		int port = Game.Port + 1;
+		string url = "http://127.0.0.1:" + port + "/";
+		Game.Start(url: url);
+		Assert.Equal("SplashScreen", Application.loadedLevelName);
+		Assert.Contains("text RetryLabel: Retry", GameHost.Screen());
+		using (new GameServerProcess(port))
+		{
+			Game.Find("RetryButton").GetComponent<tk2dUIItem>().Tap();
+			Assert.True(Player.RunUntil(() => Application.loadedLevelName == "LoadingScene", 10));
+			Player.Frame();
+			Assert.StartsWith("Loading", Game.TextOf("LoadingText"));
+			Assert.True(Game.WaitFor("MainMenu"));
+		}
+	}
+
+	[Fact]
+	public void PushRegistersAndSetsRemindersOnPauseAndQuit()
+	{
+		StartPastTutorials();
+		Assert.Contains("com.velmevo.PushManager.MainActivity.InitGCM()", Player.JavaCalls);
+		Assert.Contains("com.velmevo.PushManager.MainActivity.GCMRegisterSuccessfull()", Player.JavaCalls);
+		Player.JavaCalls.Clear();
+		Game.Do("pause");
+		Assert.StartsWith("com.velmevo.PushManager.MainActivity.appExit(", Player.JavaCalls.Last());
+		Game.Do("wait 25", "resume");
+		Assert.Equal("com.velmevo.PushManager.MainActivity.StopService()", Player.JavaCalls.Last());
+		Game.Do("quit");
+		Assert.StartsWith("com.velmevo.PushManager.MainActivity.appExit(", Player.JavaCalls.Last());
+	}
+
+	[Fact]
+	public void AdsAndInstallTrackingAtLaunchStoreAndResume()
+	{
+		StartPastTutorials();
+		string log = string.Join("\n", Player.Log);
+		Assert.Contains("content request for placement game_launch", log);
+		Assert.Contains("com.tapstream.sdk.Tapstream.create(YOUR_TAPSTREAM_ACCOUNT_NAME, YOUR_TAPSTREAM_SDK_SECRET)", Player.JavaCalls);
+		Assert.Contains("placement store_open", Game.Do("tap PlayButton"));
+		Assert.Contains("placement game_resume", Game.Do("wait 25", "pause", "resume", "pause", "resume"));
+	}
+}
