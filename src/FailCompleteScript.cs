@@ -49,6 +49,13 @@ public class FailCompleteScript : MonoBehaviour
 		screen.SetActive(true);
 		LeanTween.scale(screen, Vector3.one, 0.25f).setEase(LeanTweenType.easeOutBack);
 
+		// The tutorial fight ends the game tutorial; the store tutorial follows on the main menu. From
+		// the second win on, the opponent plays in full, as the main menu marks for a returning player.
+		if (won)
+			PreferenceManager.setGameTutorialShown();
+		if (Constants.CachedServerData_GangBO.warwons >= 2)
+			PreferenceManager.is2ndWin = true;
+
 		int level = PreferenceManager.getXP_LEVEL();
 		if (level > startLevel)
 			levelUpScreen.Show(level, coins);

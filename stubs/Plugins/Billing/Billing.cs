@@ -6,7 +6,6 @@ using System;
 public static class Billing
 {
 	static bool paidForTests;
-	static int orders;
 
 	public static void SetPaidForTests(bool paid)
 	{
@@ -21,10 +20,9 @@ public static class Billing
 			onUnpaid("Purchase cancelled: " + productId);
 			return;
 		}
-		orders++;
 		Purchase purchase = new Purchase()
 		{
-			orderId = "TEST.order." + orders,
+			orderId = "TEST.order." + Guid.NewGuid().ToString("N"),
 			productId = productId,
 			purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(),
 			purchaseState = 0,
