@@ -30,8 +30,7 @@ public static class GameHost
 		switch (words[0])
 		{
 			case "tap":
-				GameObject target = FindActive(arg);
-				tk2dUIItem item = target == null ? null : target.GetComponent<tk2dUIItem>();
+				tk2dUIItem item = Player.Objects.Where(g => g.activeInHierarchy && g.name == arg).Select(g => g.GetComponent<tk2dUIItem>()).LastOrDefault(i => i != null);
 				if (item == null || !item.Tap()) output.AppendLine("nothing to tap: " + arg);
 				Player.Run(1f);
 				break;

@@ -172,7 +172,7 @@ public static partial class GameScenes
 		GameObject tutorial = Node("StoreTutorial", ui);
 		GangWarSlots_TutorialUI tutorialScreen = Add<GangWarSlots_TutorialUI>(tutorial, "message", Text("TutorialMessage", tutorial.transform),
 			"pointer", Sprite("TutorialPointer", tutorial.transform, "pointer").gameObject,
-			"stepTargets", new Transform[] { play.transform, cardsUI[0].transform, slotSprites[0].transform.parent });
+			"stepTargets", new Transform[] { play.transform, cardsUI[1].transform, slotSprites[0].transform.parent });
 		tutorial.SetActive(false);
 
 		Add<GangWarSlotsUIRoot>(rootGo, "topBar", topBar, "screens", screens, "energyScreen", energy.GetComponent<GM_UIEnergyScreenController>(),

@@ -29,10 +29,10 @@ public static partial class GameScenes
 			Attack(2, GPC.CAnim.Baseball, GPC.AttackItemType.AttackValue, 10, new float[] { 28, 34, 40, 48 }, null),
 			Attack(3, GPC.CAnim.Knife, GPC.AttackItemType.Automatic, 3, new float[] { 5, 7, 9, 12 }, null),
 			Attack(4, GPC.CAnim.Grenade, GPC.AttackItemType.Quantity, 5, new float[] { 12 }, new int[] { 1, 2, 3, 4 }),
-			Attack(5, GPC.CAnim.Revolver, GPC.AttackItemType.Automatic, 4, new float[] { 6, 9, 12, 15 }, null),
+			Attack(5, GPC.CAnim.Chainsaw, GPC.AttackItemType.AttackValue, 15, new float[] { 35, 42, 50, 60 }, null),
 			Attack(6, GPC.CAnim.Molotov, GPC.AttackItemType.Quantity, 7, new float[] { 15 }, new int[] { 1, 2, 3, 4 }),
 			Attack(7, GPC.CAnim.Axe, GPC.AttackItemType.AttackValue, 12, new float[] { 30, 36, 42, 50 }, null),
-			Attack(8, GPC.CAnim.Chainsaw, GPC.AttackItemType.AttackValue, 15, new float[] { 35, 42, 50, 60 }, null) };
+			Attack(8, GPC.CAnim.Revolver, GPC.AttackItemType.Automatic, 4, new float[] { 6, 9, 12, 15 }, null) };
 		Add<ItemManager>(Node("ItemManager", parent), "attack", attack,
 			"defense", Items(GPC.ItemType.defense, new float[] { 4, 6, 8, 10 }, new float[] { 6, 9, 12, 15 }, new float[] { 8, 12, 16, 20 }),
 			"health", Items(GPC.ItemType.health, new float[] { 4, 6, 8, 10 }, new float[] { 6, 9, 12, 15 }, new float[] { 8, 12, 16, 20 }),

@@ -83,4 +83,28 @@ public static class Game
 	{
 		return Find(name).GetComponent<TextMesh>().text;
 	}
+
+	/// <summary>A new player's first fight, the tutorial, played through its three steps to the win.</summary>
+	public static string PlayTutorialFight()
+	{
+		Do("tap PlayButton");
+		WaitFor("SlotsGameplay");
+		Do("wait 3", "tap IntroContinueButton", "tap SpinButton", "wait 3", "tap PunchButton", "wait 2", "tap SpinButton", "wait 3",
+			"tap KickButton", "wait 2", "tap SpinButton", "wait 3", "tap ItemButton1", "wait 5", "tap TutorialCompleteButton", "wait 3");
+		return GameHost.Screen();
+	}
+
+	/// <summary>Spins and attacks with whatever is lit until one fighter falls; returns the result screen.</summary>
+	public static string FightUntilOver(float maxSeconds = 600f)
+	{
+		WaitFor("SlotsGameplay");
+		double end = Time.time + maxSeconds;
+		while (Find("ContinueButton") == null && Time.time < end)
+		{
+			Do("tap SpinButton", "wait 3");
+			foreach (string button in new[] { "ItemButton1", "ItemButton2", "ItemButton3", "KickButton", "PunchButton" })
+				if (Find(button) != null && Find(button).collider.enabled) Do("tap " + button, "wait 2");
+		}
+		return Do("wait 2");
+	}
 }
