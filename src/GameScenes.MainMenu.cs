@@ -13,23 +13,7 @@ public static partial class GameScenes
 		Transform ui = rootGo.transform;
 		GangWarSlotsUIRoot root = Add<GangWarSlotsUIRoot>(rootGo);
 
-		// Top bar, with the coin store it opens
-		GameObject inApp = Screen("InAppScreen", ui);
-		InAppItemScript[] packs = new InAppItemScript[InAppHandler.InAppIDArray.Length];
-		for(int i = 0; i < packs.Length; i++) {
-			GameObject pack = Node("CoinPack" + (i + 1), inApp.transform, new Vector3(0, 2 - 2 * i, 0));
-			packs[i] = Add<InAppItemScript>(pack, "coinsText", Text("Coins" + (i + 1), pack.transform), "priceText", Text("Price" + (i + 1), pack.transform),
-				"buyButton", Button("BuyCoins" + (i + 1), pack.transform, null, ""));
-		}
-		Add<InAppScreenHandler>(inApp, "items", packs);
-		GameObject topBarGo = Node("TopBar", ui, Hidden);
-		Add<AnimateTweenUsingPositionArray>(topBarGo, "positionTarget", new Vector3[] { new Vector3(0, 8, 0), Hidden }, "time", 0.3f);
-		Transform bar = topBarGo.transform;
-		GM_UITopBarController topBar = Add<GM_UITopBarController>(topBarGo, "healthBar", Sprite("HealthBar", bar, "health_bar").transform,
-			"staminaBar", Sprite("StaminaBar", bar, "stamina_bar").transform, "levelsBar", Sprite("LevelsBar", bar, "xp_bar").transform,
-			"levelText", Text("LevelText", bar), "cashText", Text("CashText", bar), "inAppScreen", inApp.GetComponent<InAppScreenHandler>());
-		Button("CoinStoreButton", bar, topBarGo, "onTopBarInappPressed");
-		Button("BackButton", bar, topBarGo, "onTopBarBackPressed");
+		GM_UITopBarController topBar = TopBar(ui, Hidden);
 
 		// The main screen and the store screen, side by side
 		GameObject screensGo = Node("Screens", ui);

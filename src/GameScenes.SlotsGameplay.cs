@@ -83,21 +83,9 @@ public static partial class GameScenes
 		SlotsGameplayScript gameplay = Add<SlotsGameplayScript>(rootGo);
 
 		// Coin store and top bar
-		GameObject inApp = Screen("InAppScreen", root);
-		InAppItemScript[] packs = new InAppItemScript[InAppHandler.InAppIDArray.Length];
-		for (int i = 0; i < packs.Length; i++) {
-			GameObject pack = Node("CoinPack" + (i + 1), inApp.transform, new Vector3(0, 3 - 2 * i, 0));
-			packs[i] = Add<InAppItemScript>(pack, "coinsText", Text("Coins" + (i + 1), pack.transform), "priceText", Text("Price" + (i + 1), pack.transform),
-				"buyButton", Button("BuyCoins" + (i + 1), pack.transform, null, ""));
-		}
-		InAppScreenHandler inAppScreen = Add<InAppScreenHandler>(inApp, "items", packs);
-		GameObject topBarGo = Node("TopBar", root, new Vector3(0, 13, 0));
-		Transform bar = topBarGo.transform;
-		GM_UITopBarController topBar = Add<GM_UITopBarController>(topBarGo, "healthBar", Node("HealthBar", bar).transform,
-			"staminaBar", Sprite("StaminaBar", bar, "stamina_bar").transform, "levelsBar", Node("LevelsBar", bar).transform,
-			"levelText", Text("LevelText", bar), "cashText", Text("CashText", bar), "inAppScreen", inAppScreen);
-		Button("BackButton", bar, topBarGo, "onTopBarBackPressed");
-		GameObject inAppButton = Button("InAppButton", bar, topBarGo, "onTopBarInappPressed").gameObject;
+		GM_UITopBarController topBar = TopBar(root, new Vector3(0, 13, 0));
+		InAppScreenHandler inAppScreen = topBar.transform.parent.Find("InAppScreen").GetComponent<InAppScreenHandler>();
+		GameObject inAppButton = topBar.transform.Find("InAppButton").gameObject;
 
 		// The spinners, each side built alike
 		tk2dUIItem spin = Button("SpinButton", root, null, "");

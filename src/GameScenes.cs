@@ -1,5 +1,5 @@
 using UnityEngine;
-using System;
+using GenericMenus;
 
 /// <summary>
 /// The game's scenes, built in code as the editor would lay them out: only the objects and links the
@@ -68,6 +68,26 @@ public static partial class GameScenes
 		GameObject go = Node(name, parent, shown ? Vector3.zero : Hidden);
 		Add<AnimateTweenUsingPositionArray>(go, "positionTarget", new Vector3[] { Vector3.zero, Hidden }, "time", 0.3f);
 		return go;
+	}
+
+	/// <summary>The top bar at its place, with the coin store it opens: one card a pack of InAppHandler's.</summary>
+	static GM_UITopBarController TopBar(Transform parent, Vector3 position)
+	{
+		GameObject inApp = Screen("InAppScreen", parent);
+		InAppItemScript[] packs = new InAppItemScript[InAppHandler.InAppIDArray.Length];
+		for(int i = 0; i < packs.Length; i++) {
+			GameObject pack = Node("CoinPack" + (i + 1), inApp.transform, new Vector3(0, 3 - 2 * i, 0));
+			packs[i] = Add<InAppItemScript>(pack, "coinsText", Text("Coins" + (i + 1), pack.transform), "priceText", Text("Price" + (i + 1), pack.transform),
+				"buyButton", Button("BuyCoins" + (i + 1), pack.transform, null, ""));
+		}
+		GameObject topBarGo = Node("TopBar", parent, position);
+		Add<AnimateTweenUsingPositionArray>(topBarGo, "positionTarget", new Vector3[] { new Vector3(0, 8, 0), Hidden }, "time", 0.3f);
+		Transform bar = topBarGo.transform;
+		Button("InAppButton", bar, topBarGo, "onTopBarInappPressed");
+		Button("BackButton", bar, topBarGo, "onTopBarBackPressed");
+		return Add<GM_UITopBarController>(topBarGo, "healthBar", Sprite("HealthBar", bar, "health_bar").transform,
+			"staminaBar", Sprite("StaminaBar", bar, "stamina_bar").transform, "levelsBar", Sprite("LevelsBar", bar, "xp_bar").transform,
+			"levelText", Text("LevelText", bar), "cashText", Text("CashText", bar), "inAppScreen", Add<InAppScreenHandler>(inApp, "items", packs));
 	}
 
 	static void BuildLoading()

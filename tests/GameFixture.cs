@@ -56,6 +56,15 @@ public static class Game
 		return GameHost.Execute("wait 3");
 	}
 
+	/// <summary>A new player past both tutorials, so the menu's buttons do what they say.</summary>
+	public static string StartPastTutorials()
+	{
+		Start();
+		PreferenceManager.setGameTutorialShown();
+		PreferenceManager.setStoreTutorialShown();
+		return Restart();
+	}
+
 	/// <summary>Starts again on the same device, as after the app was closed.</summary>
 	public static string Restart()
 	{

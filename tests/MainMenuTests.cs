@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>The start and the main menu, through the game's own scenes and the server stand-in.</summary>
 public class MainMenuTests
 {
-	/// <summary>A player past both tutorials, so the menu's buttons do what they say.</summary>
-	static string StartPastTutorials()
-	{
-		Game.Start();
-		PreferenceManager.setGameTutorialShown();
-		PreferenceManager.setStoreTutorialShown();
-		return Game.Restart();
-	}
-
 	[Fact]
 	public void StartLogsInByDeviceAndShowsTheGangOnTheMainMenu()
 	{
@@ -48,7 +39,7 @@ public class MainMenuTests
 	[Fact]
 	public void StoreBrowsesBuysAndEquips()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		string screen = Game.Do("tap PlayButton");
 		Assert.Contains("text StoreMessage: Select an item to Purchase or Equip", screen);
 		Assert.Contains("sprite ItemSprite1: attack_4", screen);
@@ -69,7 +60,7 @@ public class MainMenuTests
 	[Fact]
 	public void RefillsForCoinsAndOverTime()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		StaminaManager.SetStaminaValues(5);
 		string screen = Game.Do("tap PlayButton", "tap FightButton");
 		Assert.Contains("text StaminaMessage: Your stamina will increase in", screen);
@@ -92,7 +83,7 @@ public class MainMenuTests
 	[Fact]
 	public void LeaderboardShowsTheRanksAndHidesOnBack()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		string screen = Game.Do("tap LeaderboardButton");
 		Assert.Contains("text Rank1: 1. ", screen);
 		Assert.Contains("text UserPosition: Your Rank: ", screen);
@@ -103,9 +94,9 @@ public class MainMenuTests
 	[Fact]
 	public void BackKeyWalksTheBackStackThenQuits()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		Assert.Contains("text StoreMessage", Game.Do("tap PlayButton"));
-		Assert.Contains("text Coins1: 50", Game.Do("tap CoinStoreButton"));
+		Assert.Contains("text Coins1: 50", Game.Do("tap InAppButton"));
 		string screen = Game.Do("back");
 		Assert.DoesNotContain("text Coins1", screen);
 		Assert.Contains("text StoreMessage", screen);
@@ -136,7 +127,7 @@ public class MainMenuTests
 	[Fact]
 	public void PushRegistersAndSetsRemindersOnPauseAndQuit()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		Assert.Contains("com.velmevo.PushManager.MainActivity.InitGCM()", Player.JavaCalls);
 		Assert.Contains("com.velmevo.PushManager.MainActivity.GCMRegisterSuccessfull()", Player.JavaCalls);
 		Player.JavaCalls.Clear();
@@ -151,7 +142,7 @@ public class MainMenuTests
 	[Fact]
 	public void AdsAndInstallTrackingAtLaunchStoreAndResume()
 	{
-		StartPastTutorials();
+		Game.StartPastTutorials();
 		string log = string.Join("\n", Player.Log);
 		Assert.Contains("content request for placement game_launch", log);
 		Assert.Contains("com.tapstream.sdk.Tapstream.create(YOUR_TAPSTREAM_ACCOUNT_NAME, YOUR_TAPSTREAM_SDK_SECRET)", Player.JavaCalls);

@@ -10,10 +10,7 @@ public class OnlineAndShopTests
 	/// <summary>A player past both tutorials, registered for online fights under a new gang name.</summary>
 	static string RegisterOnline(string prefix)
 	{
-		Game.Start();
-		PreferenceManager.setGameTutorialShown();
-		PreferenceManager.setStoreTutorialShown();
-		Game.Restart();
+		Game.StartPastTutorials();
 		string gang = prefix + Guid.NewGuid().ToString("N").Substring(0, 6);
 		Game.Do("tap FightOnlineButton", "type EmailInput " + gang + "@example.com", "type GangNameInput " + gang, "tap RegisterButton", "wait 3");
 		return gang;
@@ -41,10 +38,7 @@ public class OnlineAndShopTests
 		string first = RegisterOnline("Alpha");
 		long firstId = Constants.CachedServerData_GangBO.GangId;
 		List<slotsBo> firstSlots = Constants.CachedServerData_Slots;
-		Game.Start();
-		PreferenceManager.setGameTutorialShown();
-		PreferenceManager.setStoreTutorialShown();
-		Game.Restart();
+		Game.StartPastTutorials();
 		Game.Do("tap FightOnlineButton");
 		Assert.Contains("text RegisterMessage: Enter your email and gang name", Game.Do("type EmailInput b@example.com", "tap RegisterButton"));
 		Assert.Equal(0, Constants.CachedServerData_GangBO.ispvpactive);
@@ -114,7 +108,7 @@ public class OnlineAndShopTests
 	public void CoinStoreUnpaidChangesNothingAndPaidCreditsTheCoins()
 	{
 		Game.Start();
-		Game.Do("tap CoinStoreButton");
+		Game.Do("tap InAppButton");
 		string screen = Game.Do("tap BuyCoins2");
 		Assert.Contains("InApp not paid: Purchase cancelled: coins_275", screen);
 		Assert.Contains("text CashText: 200", screen);
