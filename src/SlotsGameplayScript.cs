@@ -212,7 +212,7 @@ public class SlotsGameplayScript : MonoBehaviour {
 				GAEventLogger.AppendAndLogEvent(ref GAEventLogger.EquipWeaponTutorialFlow, "CallReceiveFail","EquipWeaponsDialogue");
 				ServerCallHandler.PrintMessageInLog ("Network error: "+ message);
 				// Retry sends the same result again, using the same userKilled.
-				GM_UIErrorScreenController.ShowErrorScreen(message,retryButton:false,OnRetryButtonPressed: ()=> {
+				GM_UIErrorScreenController.ShowErrorScreen(message,shouldShowCancel:false,retryFunction: ()=> {
 					setValues(userKilled);
 				});
 

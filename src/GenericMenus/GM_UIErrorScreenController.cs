@@ -69,10 +69,10 @@ namespace GenericMenus{
 			ShowErrorScreen (message, true, retryFunction);
 		}
 		
-		public static void ShowErrorScreen(string message, bool retryButton, System.Action OnRetryButtonPressed){
+		public static void ShowErrorScreen(string message, bool shouldShowCancel, System.Action retryFunction){
 			if(instance != null){
 				
-				instance.ShowErrorScreenLocal(message,retryButton,OnRetryButtonPressed);
+				instance.ShowErrorScreenLocal(message,shouldShowCancel,retryFunction);
 				
 			}
 			
