@@ -698,7 +698,7 @@ public class EnergyBarHandler : MonoBehaviour
 		
 		int randMoveSelect =0;
 		if(listMoves.Count>1)
-			randMoveSelect = Random.Range(0,listMoves.Count-1);
+			randMoveSelect = Random.Range(0,listMoves.Count);
 		
 		
 		int selectedMove=0;
