@@ -111,12 +111,7 @@ public static partial class GameScenes
 		Button("SuggestionRefillButton", suggestion.transform, suggestion, "OnHealthRefillPressed");
 		Button("SuggestionCancelButton", suggestion.transform, suggestion, "OnCancelPressed");
 		Button("SuggestionContinueButton", suggestion.transform, suggestion, "OnContinuePressed");
-		GameObject loading = Screen("LoadingScreen", ui);
-		Add<GM_UILoadingScreenController>(loading, "loading", Text("LoadingText", loading.transform));
-		GameObject error = Screen("ErrorScreen", ui);
-		Add<GM_UIErrorScreenController>(error, "errorTxt", Text("ErrorText", error.transform),
-			"cancelButton", Button("ErrorCancelButton", error.transform, error, "HideErrorScreenLocal").gameObject);
-		Button("RetryButton", error.transform, error, "ErrorRetryPressed");
+		LoadingAndErrorScreens(ui);
 
 		GameObject board = Screen("LeaderboardScreen", ui);
 		ScoreBoxScript[] rows = new ScoreBoxScript[3];

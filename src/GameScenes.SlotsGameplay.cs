@@ -161,12 +161,7 @@ public static partial class GameScenes
 			"txtCoins", Text("RewardCoins", resultPanel.transform), "txtXp", Text("RewardXp", resultPanel.transform),
 			"btnContinue", Button("ContinueButton", resultPanel.transform, null, ""), "levelUpScreen", levelUp.GetComponent<GM_UILevelUpScreenController>());
 
-		GameObject loading = Screen("LoadingScreen", root);
-		Add<GM_UILoadingScreenController>(loading, "loading", Text("LoadingText", loading.transform));
-		GameObject error = Screen("ErrorScreen", root);
-		Add<GM_UIErrorScreenController>(error, "errorTxt", Text("ErrorText", error.transform),
-			"cancelButton", Button("ErrorCancelButton", error.transform, error, "HideErrorScreenLocal").gameObject);
-		Button("RetryButton", error.transform, error, "ErrorRetryPressed");
+		LoadingAndErrorScreens(root);
 
 		Add<SlotsGameplayScript>(rootGo, "topBar", topBar, "inAppButton", inAppButton, "btnSpin", spin, "playerSpinner", player,
 			"opponenetSpinner", opponent, "failComplete", failComplete, "lightManager", lights.GetComponent<GameplayLightManager>(),

@@ -90,6 +90,17 @@ public static partial class GameScenes
 			"levelText", Text("LevelText", bar), "cashText", Text("CashText", bar), "inAppScreen", Add<InAppScreenHandler>(inApp, "items", packs));
 	}
 
+	/// <summary>The loading dialog and the error dialog with its retry and cancel.</summary>
+	static void LoadingAndErrorScreens(Transform parent)
+	{
+		GameObject loading = Screen("LoadingScreen", parent);
+		Add<GM_UILoadingScreenController>(loading, "loading", Text("LoadingText", loading.transform));
+		GameObject error = Screen("ErrorScreen", parent);
+		Add<GM_UIErrorScreenController>(error, "errorTxt", Text("ErrorText", error.transform),
+			"cancelButton", Button("ErrorCancelButton", error.transform, error, "HideErrorScreenLocal").gameObject);
+		Button("RetryButton", error.transform, error, "ErrorRetryPressed");
+	}
+
 	static void BuildLoading()
 	{
 		GameObject root = Node("LoadingScreen", null);

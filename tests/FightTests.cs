@@ -10,11 +10,8 @@ static class Fight
 	/// <summary>A player past both tutorials; fullBot as for a gang with two wins, whose opponent plays in full.</summary>
 	public static void StartPastTutorials(bool fullBot = false)
 	{
-		Game.Start();
-		PreferenceManager.setGameTutorialShown();
-		PreferenceManager.setStoreTutorialShown();
+		Game.StartPastTutorials();
 		PreferenceManager.is2ndWin = fullBot;
-		Game.Restart();
 	}
 
 	/// <summary>From the main menu: the store's fight button, then the fight once its countdown is over.</summary>
