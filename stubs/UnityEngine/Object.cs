@@ -25,7 +25,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!Dead(obj)) Player.ScheduleDestroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { if (!Dead(obj)) Player.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
@@ -33,7 +32,7 @@ namespace UnityEngine
 		}
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type)
+		static Object[] FindObjectsOfType(Type type)
 		{
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in Player.Objects)
@@ -43,13 +42,6 @@ namespace UnityEngine
 				found.AddRange(go.components.Where(c => type.IsInstanceOfType(c) && !c.destroyed));
 			}
 			return found.ToArray();
-		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			(copy is Component ? ((Component)copy).transform : ((GameObject)copy).transform).position = position;
-			return copy;
 		}
 		public static Object Instantiate(Object original)
 		{
@@ -92,7 +84,6 @@ namespace UnityEngine
 		}
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -109,18 +100,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>()
-		{
-			if (!activeInHierarchy) return default(T);
-			T mine = GetComponent<T>();
-			if (mine != null) return mine;
-			foreach (Transform child in transform)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -134,13 +113,9 @@ namespace UnityEngine
 		}
 		public static GameObject Find(string name)
 		{
-			if (name.Contains("/")) return Player.Objects.Where(g => g.activeInHierarchy && g.transform.parent == null)
-				.Select(g => g.transform.Find(name.Substring(name.IndexOf('/') + 1)) != null && g.name == name.Split('/')[0] ? g.transform.Find(name.Substring(name.IndexOf('/') + 1)).gameObject : null).FirstOrDefault(g => g != null);
 			return Player.Objects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return Player.Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Player.Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
 
 	public class Component : Object
@@ -152,11 +127,9 @@ namespace UnityEngine
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Collider collider { get { return go.collider; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Renderer renderer { get { return go.renderer; } }
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
@@ -176,7 +149,6 @@ namespace UnityEngine
 				if (awoken && gameObject.activeInHierarchy) Player.SetLive(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -189,15 +161,8 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? new object[0] : new[] { value };
 			return StartCoroutine((IEnumerator)m.Invoke(this, args));
 		}
-		public void StopCoroutine(IEnumerator routine) { Player.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Player.StopCoroutines(this, c => c == routine); }
-		public void StopCoroutine(string methodName) { Player.StopCoroutines(this, c => c.method == methodName); }
 		public void StopAllCoroutines() { Player.StopCoroutines(this, c => true); }
-		public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.Invoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Player.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -206,7 +171,6 @@ namespace UnityEngine
 		Transform _parent;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition, localScale = Vector3.one, localEulerAngles;
-		public Quaternion rotation = Quaternion.identity, localRotation = Quaternion.identity;
 
 		public Vector3 position
 		{

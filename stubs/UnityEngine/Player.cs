@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object waitFor;
 		internal double resumeAt;
 		internal bool done;
@@ -25,7 +24,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<Tuple<MonoBehaviour, string, double, float>> invokes = new List<Tuple<MonoBehaviour, string, double, float>>();
+		static readonly List<Tuple<MonoBehaviour, string, double>> invokes = new List<Tuple<MonoBehaviour, string, double>>();
 		static readonly List<Tuple<Object, double>> doomed = new List<Tuple<Object, double>>();
 		static readonly List<Action> nextFrame = new List<Action>();
 		static List<Behaviour> building;
@@ -57,7 +56,7 @@ namespace UnityEngine
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); nextFrame.Clear();
 			pressed.Clear(); keysUp.Clear(); Log.Clear(); Errors.Clear(); JavaCalls.Clear();
 			pendingLevel = null; pendingAsync = null; now = 0; frame = 0; HasQuit = false;
-			Application.loadedLevelName = ""; Random.Seed(1); Time.timeScale = 1f;
+			Application.loadedLevelName = ""; Random.Seed(1);
 		}
 
 		public static void PressKey(KeyCode key) { pressed.Add(key); }
@@ -91,7 +90,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			frame++;
-			now += FrameTime * Time.timeScale;
+			now += FrameTime;
 			keysUp.Clear(); keysUp.UnionWith(pressed); pressed.Clear();
 			foreach (Action a in nextFrame.ToList()) { nextFrame.Remove(a); Guard(a); }
 			List<Behaviour> live = LiveBehaviours();
@@ -103,7 +102,6 @@ namespace UnityEngine
 			{
 				invokes.RemoveAll(i => ReferenceEquals(i, inv));
 				if (inv.Item1 == null) continue;
-				if (inv.Item4 >= 0) invokes.Add(Tuple.Create(inv.Item1, inv.Item2, inv.Item3 + inv.Item4, inv.Item4));
 				Call(inv.Item1, inv.Item2, null, false);
 			}
 			foreach (Behaviour b in live) if (b.live && !b.destroyed) Call(b, "LateUpdate", null, false);
@@ -244,16 +242,11 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner, routine = routine, method = routine == null ? null : MethodName(routine) };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			if (!owner.gameObject.activeInHierarchy) { Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"); c.done = true; return c; }
 			coroutines.Add(c);
 			Step(c);
 			return c;
-		}
-		static string MethodName(IEnumerator routine)
-		{
-			string n = routine.GetType().Name;
-			return n.StartsWith("<") ? n.Substring(1, n.IndexOf('>') - 1) : n;
 		}
 		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
 		{
@@ -281,9 +274,7 @@ namespace UnityEngine
 			c.waitFor = w;
 		}
 
-		internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat) { invokes.Add(Tuple.Create(owner, method, now + time, repeat)); }
-		internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.Item1 == owner && (method == null || i.Item2 == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.Item1 == owner && i.Item2 == method); }
+		internal static void Invoke(MonoBehaviour owner, string method, float time) { invokes.Add(Tuple.Create(owner, method, now + time)); }
 		internal static void Later(Action action) { nextFrame.Add(action); }
 
 		internal static MethodInfo FindMethod(Type type, string name)

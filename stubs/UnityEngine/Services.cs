@@ -20,17 +20,13 @@ namespace UnityEngine
 		internal string level;
 		internal int readyFrame;
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
 	}
 
 	public static class Time
 	{
 		public static float time { get { return (float)Player.now; } }
 		public static float realtimeSinceStartup { get { return (float)Player.now; } }
-		public static float deltaTime { get { return Player.FrameTime * timeScale; } }
-		public static float fixedDeltaTime = 0.02f;
-		public static float timeScale = 1f;
-		public static int frameCount { get { return Player.frame; } }
+		public static float deltaTime { get { return Player.FrameTime; } }
 	}
 
 	public static class Random
@@ -39,7 +35,6 @@ namespace UnityEngine
 		internal static void Seed(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 
 	public static class Debug
@@ -85,9 +80,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { string v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void Save() { File.WriteAllText(Path, JsonSerializer.Serialize(Prefs)); }
 	}
 
@@ -95,7 +87,6 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; internal set; }
 		public static RuntimePlatform platform { get { return Player.Platform; } }
-		public static bool isPlaying { get { return true; } }
 		/// <summary>Loads the level at the end of this frame.</summary>
 		public static void LoadLevel(string name) { Player.pendingLevel = name; }
 		/// <summary>Loads the level at the end of the next frame.</summary>
@@ -123,11 +114,10 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 		internal HttpContent Content() { return new FormUrlEncodedContent(fields); }
-		public byte[] data { get { return Content().ReadAsByteArrayAsync().Result; } }
 	}
 
 	/// <summary>An HTTP request; a coroutine that yields it resumes once it is done.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
 		readonly System.Threading.Tasks.Task task;
@@ -137,26 +127,22 @@ namespace UnityEngine
 		public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
 		public bool isDone { get { return task.IsCompleted; } }
 
-		public WWW(string url) : this(url, (HttpContent)null) { }
-		public WWW(string url, WWWForm form) : this(url, form.Content()) { }
-		public WWW(string url, byte[] postData) : this(url, new ByteArrayContent(postData)) { }
-		WWW(string url, HttpContent content)
+		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
-			task = Send(content);
+			task = Send(form.Content());
 		}
 		async System.Threading.Tasks.Task Send(HttpContent content)
 		{
 			try
 			{
-				HttpResponseMessage reply = content == null ? await client.GetAsync(url) : await client.PostAsync(url, content);
+				HttpResponseMessage reply = await client.PostAsync(url, content);
 				bytes = await reply.Content.ReadAsByteArrayAsync();
 				if (!reply.IsSuccessStatusCode) error = (int)reply.StatusCode + " " + reply.ReasonPhrase;
 			}
 			catch (Exception e) { error = e.Message; }
 		}
 		internal void Wait() { task.Wait(); }
-		public void Dispose() { }
 	}
 
 	public class AndroidJavaObject : IDisposable
@@ -209,27 +195,20 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public float characterSize = 1f;
-		public int fontSize;
 	}
 	public class AudioClip : Object { }
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
-		public bool loop, mute;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { isPlaying = true; }
 	}
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[0];
-		public Color startColor = Color.white, endColor = Color.white;
 		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public float startWidth, endWidth;
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}
 }
