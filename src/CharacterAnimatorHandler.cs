@@ -3,8 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Plays a fighter's sprite animations. Clips are named characterId + "_" + state, e.g.
-/// "Character_01_Punch"; the clip name is also set on the character's sprite, so the current
-/// animation shows. Attacks return to "_Idle" after ATTACK_TIME; Win and Die stay.
+/// "Character_01_Punch", and set on the character's sprite, so the current animation shows. Attacks return to "_Idle" after ATTACK_TIME; Win and Die stay.
 /// </summary>
 public class CharacterAnimatorHandler : MonoBehaviour
 {
@@ -15,7 +14,6 @@ public class CharacterAnimatorHandler : MonoBehaviour
 
 	private string characterId;
 	private tk2dSprite sprite;
-	private tk2dSpriteAnimator animator;
 	private string currentAnimation;
 
 	/// <summary>
@@ -28,7 +26,6 @@ public class CharacterAnimatorHandler : MonoBehaviour
 		sprite = character.GetComponent<tk2dSprite>();
 		if (sprite == null)
 			sprite = character.AddComponent<tk2dSprite>();
-		animator = character.GetComponent<tk2dSpriteAnimator>();
 		play(IDLE);
 	}
 
@@ -55,8 +52,6 @@ public class CharacterAnimatorHandler : MonoBehaviour
 	{
 		currentAnimation = state;
 		string clip = characterId + "_" + state;
-		if (animator != null)
-			animator.Play(clip);
 		sprite.SetSprite(clip);
 	}
 }

@@ -232,7 +232,6 @@ public static partial class GameScenes
 		for (int c = 1; c <= 4; c++) {
 			GameObject character = Node("Character_0" + c, characters.transform);
 			Add<tk2dSprite>(character);
-			Add<tk2dSpriteAnimator>(character);
 			character.SetActive(false);
 		}
 		CharacterAnimatorHandler animator = Add<CharacterAnimatorHandler>(fighter, "characterParent", characters);

@@ -1,4 +1,4 @@
-// Stand-in for 2D Toolkit (tk2d): the sprite, button, UI item, text input, sprite animator and
+// Stand-in for 2D Toolkit (tk2d): the sprite, button, UI item, text input and
 // scrollable list classes the scripts use. Art is not drawn; a sprite keeps the name it was set to.
 using System.Collections.Generic;
 using UnityEngine;
@@ -55,40 +55,6 @@ public class tk2dUIItem : MonoBehaviour
 public class tk2dUITextInput : MonoBehaviour
 {
 	public string Text = "";
-}
-
-public class tk2dSpriteAnimationClip
-{
-	public string name;
-}
-
-public class tk2dSpriteAnimator : MonoBehaviour
-{
-	tk2dSpriteAnimationClip currentClip;
-
-	public tk2dSpriteAnimationClip CurrentClip {
-		get { return currentClip; }
-	}
-
-	public bool Playing {
-		get { return currentClip != null; }
-	}
-
-	public void Play(string clipName)
-	{
-		currentClip = new tk2dSpriteAnimationClip();
-		currentClip.name = clipName;
-	}
-
-	public void Stop()
-	{
-		currentClip = null;
-	}
-
-	public bool IsPlaying(string clipName)
-	{
-		return currentClip != null && currentClip.name == clipName;
-	}
 }
 
 public class tk2dUILayout : MonoBehaviour
