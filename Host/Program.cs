@@ -55,7 +55,8 @@ public static class GameHost
 		return output.ToString();
 	}
 
-	static GameObject FindActive(string name)
+	/// <summary>The newest active object of that name.</summary>
+	public static GameObject FindActive(string name)
 	{
 		return Player.Objects.LastOrDefault(g => g.activeInHierarchy && g.name == name);
 	}
@@ -82,7 +83,6 @@ public static class GameHost
 
 	public static void Main(string[] args)
 	{
-		Player.Echo = false;
 		Launch();
 		Console.Write(Execute("screen"));
 		string line;

@@ -63,19 +63,19 @@ public class Constants {
 	/// Null when no item or character of the weapons list has that name.
 	/// </summary>
 	public static WeaponInfo GetItemInfo(string name) {
-		foreach(List<WeaponInfo> list in CachedServerData_Weapons.weaponList.Values) {
-			WeaponInfo info = list.Find(w => w.name == name);
-			if(info != null)
-				return info;
-		}
-		return null;
+		return FindItem(w => w.name == name);
 	}
 
 	public static string getNameFromItemID(int id) {
+		WeaponInfo info = FindItem(w => w.id == id);
+		return info != null ? info.name : null;
+	}
+
+	static WeaponInfo FindItem(System.Predicate<WeaponInfo> match) {
 		foreach(List<WeaponInfo> list in CachedServerData_Weapons.weaponList.Values) {
-			WeaponInfo info = list.Find(w => w.id == id);
+			WeaponInfo info = list.Find(match);
 			if(info != null)
-				return info.name;
+				return info;
 		}
 		return null;
 	}

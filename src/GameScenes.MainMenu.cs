@@ -43,7 +43,6 @@ public static partial class GameScenes
 				"lockOverlay", locked, "lockText", Text("LockText_" + id, locked.transform));
 		}
 		GameObject play = Button("PlayButton", main, null, "onButtonPressedHook").gameObject;
-		Add<tk2dUIItem>(play, "sendMessageTarget", play);
 		Add<GangWarSlots_PlayButtonHook>(play);
 		Add<GM_ScreenSwitchButton>(play, "root", root, "targetScreen", GM_UIConstants.UI_Screens.STORE);
 		GameObject fightOnline = Button("FightOnlineButton", main, rootGo, "OnPvpScreenButtonPressed").gameObject;
@@ -62,7 +61,6 @@ public static partial class GameScenes
 		tk2dSprite[] slotSprites = new tk2dSprite[8];
 		for(int i = 0; i < 8; i++) {
 			GameObject slot = Button((i + 1).ToString(), storeGo.transform, null, "onSlotSelected").gameObject;
-			Add<tk2dUIItem>(slot, "sendMessageTarget", slot);
 			Add<GangWarSlotsEquipButtonHandler>(slot, "store", storeController);
 			slot.collider.enabled = false;
 			slotSprites[i] = Sprite("SlotItem" + (i + 1), slot.transform);
@@ -74,7 +72,6 @@ public static partial class GameScenes
 		GangWarSlotsItemHandler[] cardsUI = new GangWarSlotsItemHandler[3];
 		for(int i = 0; i < 3; i++) {
 			GameObject card = Button("Item" + (i + 1), itemsGo.transform, null, "onItemClicked").gameObject;
-			Add<tk2dUIItem>(card, "sendMessageTarget", card);
 			Add<tk2dSprite>(card);
 			cardsUI[i] = Add<GangWarSlotsItemHandler>(card, "storeHandler", storeController, "item", Sprite("ItemSprite" + (i + 1), card.transform),
 				"cost", Text("Cost" + (i + 1), card.transform), "pay3Val", Text("Pay3_" + (i + 1), card.transform),
@@ -94,7 +91,6 @@ public static partial class GameScenes
 			"defenceItems", items.defense.ToArray(), "energyItems", items.energy.ToArray(), "healthItems", items.health.ToArray(),
 			"itemsUI", cardsUI, "typeSprites", typeSprites);
 		GameObject fight = Button("FightButton", storeScreen, null, "onButtonPressed").gameObject;
-		Add<tk2dUIItem>(fight, "sendMessageTarget", fight);
 		Add<GM_ScreenSwitchButton>(fight, "root", root, "targetScreen", GM_UIConstants.UI_Screens.GAMEPLAY);
 
 		// Dialogs

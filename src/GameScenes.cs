@@ -54,18 +54,18 @@ public static partial class GameScenes
 		return s;
 	}
 
-	/// <summary>A tappable button that sends its message to the target.</summary>
+	/// <summary>A tappable button that sends its message to the target, or to itself when target is null.</summary>
 	static tk2dUIItem Button(string name, Transform parent, GameObject target, string message)
 	{
 		GameObject go = Node(name, parent);
 		Add<Collider>(go);
-		return Add<tk2dUIItem>(go, "sendMessageTarget", target, "SendMessageOnClickMethodName", message);
+		return Add<tk2dUIItem>(go, "sendMessageTarget", target ?? go, "SendMessageOnClickMethodName", message);
 	}
 
 	/// <summary>A sliding screen: position 0 shows it, position 1 hides it.</summary>
-	static GameObject Screen(string name, Transform parent, bool shown = false)
+	static GameObject Screen(string name, Transform parent)
 	{
-		GameObject go = Node(name, parent, shown ? Vector3.zero : Hidden);
+		GameObject go = Node(name, parent, Hidden);
 		Add<AnimateTweenUsingPositionArray>(go, "positionTarget", new Vector3[] { Vector3.zero, Hidden }, "time", 0.3f);
 		return go;
 	}

@@ -85,7 +85,7 @@ public static class Game
 
 	public static GameObject Find(string name)
 	{
-		return Player.Objects.LastOrDefault(g => g.activeInHierarchy && g.name == name);
+		return GameHost.FindActive(name);
 	}
 
 	public static string TextOf(string name)

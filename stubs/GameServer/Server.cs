@@ -197,10 +197,11 @@ static class Server
 				reply["weapons"] = Json(list);
 				return ("Success", list.weaponList.Values.Sum(l => l.Count) + " items");
 			case "gwslot_getFighterlist.aspx":
-				List<fightersBo> fighters = Gangs.Values.Where(o => o != g && o.Bo.ispvpactive == 1).OrderByDescending(o => o.Bo.Level).Take(50)
+				List<Gang> online = Gangs.Values.Where(o => o != g && o.Bo.ispvpactive == 1).ToList();
+				List<fightersBo> fighters = online.OrderByDescending(o => o.Bo.Level).Take(50)
 					.Select(o => new fightersBo { name = o.Bo.name, GangId = o.Bo.GangId, Level = o.Bo.Level, selectedchracterId = o.Bo.selectedchracterId }).ToList();
 				reply["fighters"] = Json(fighters);
-				reply["total"] = Gangs.Values.Count(o => o != g && o.Bo.ispvpactive == 1).ToString();
+				reply["total"] = online.Count.ToString();
 				return ("Success", fighters.Count + " fighters");
 			case "gwslot_store.aspx":
 				WeaponInfo item = Item(I(f, "ItemId"));

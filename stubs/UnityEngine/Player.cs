@@ -38,14 +38,12 @@ namespace UnityEngine
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
 		public static readonly List<string> JavaCalls = new List<string>();
-		public static bool Echo;
 		public static bool HasQuit { get; internal set; }
 		public static string DeviceId = Environment.GetEnvironmentVariable("UNITY_DEVICE_ID") ?? "device-1";
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToList(); } }
 
 		public static void AddScene(string name, Action build) { scenes[name] = build; }
-		public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
 		/// <summary>Loads the first scene, as the player does at launch.</summary>
 		public static void Start(string scene) { LoadScene(scene); }
@@ -95,7 +93,7 @@ namespace UnityEngine
 			foreach (Action a in nextFrame.ToList()) { nextFrame.Remove(a); Guard(a); }
 			List<Behaviour> live = LiveBehaviours();
 			foreach (Behaviour b in live)
-				if (!b.started && b.live && !b.destroyed) { b.started = true; StartMethod(b); }
+				if (!b.started && b.live && !b.destroyed) { b.started = true; Call(b, "Start", null, false); }
 			foreach (Behaviour b in live) if (b.live && !b.destroyed) Call(b, "Update", null, false);
 			foreach (Coroutine c in coroutines.ToList()) if (!c.done && Ready(c)) Step(c);
 			foreach (var inv in invokes.Where(i => i.Item3 <= now + 1e-9).ToList())
@@ -116,14 +114,6 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList())
 				if (!go.destroyed && go.activeInHierarchy) list.AddRange(go.components.OfType<Behaviour>().Where(b => b.live));
 			return list;
-		}
-
-		static void StartMethod(Behaviour b)
-		{
-			MethodInfo m = FindMethod(b.GetType(), "Start");
-			if (m == null) return;
-			object result = Guard(() => m.Invoke(b, null));
-			if (result is IEnumerator && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, (IEnumerator)result);
 		}
 
 		internal static void LoadScene(string name)
@@ -301,7 +291,7 @@ namespace UnityEngine
 			}
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			object result = Guard(() => m.Invoke(target, args));
-			if (result is IEnumerator && target is MonoBehaviour && name != "Start") StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
+			if (result is IEnumerator && target is MonoBehaviour) StartCoroutine((MonoBehaviour)target, (IEnumerator)result);
 			return true;
 		}
 		static object Guard(Func<object> f)

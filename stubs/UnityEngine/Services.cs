@@ -43,7 +43,6 @@ namespace UnityEngine
 		{
 			Player.Log.Add(line);
 			if (error) Player.Errors.Add(line);
-			if (Player.Echo) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write(Convert.ToString(message), false); }
 		public static void LogWarning(object message) { Write("Warning: " + message, false); }
