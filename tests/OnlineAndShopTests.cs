@@ -39,7 +39,7 @@ public class OnlineAndShopTests
 		long firstId = Constants.CachedServerData_GangBO.GangId;
 		List<slotsBo> firstSlots = Constants.CachedServerData_Slots;
 		Game.StartPastTutorials();
-		Game.Do("tap FightOnlineButton");
+		Assert.Matches("log: GAEvent: .*FightOnline\r?\n", Game.Do("tap FightOnlineButton"));
 		Assert.Contains("text RegisterMessage: Enter your email and gang name", Game.Do("type EmailInput b@example.com", "tap RegisterButton"));
 		Assert.Equal(0, Constants.CachedServerData_GangBO.ispvpactive);
 		string screen = Game.Do("type GangNameInput Beta" + Guid.NewGuid().ToString("N").Substring(0, 6), "tap RegisterButton", "wait 3");

@@ -107,7 +107,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) received |= Player.Call(c, methodName, value, true);
+				if (c is MonoBehaviour && !c.destroyed) received |= Player.Call(c, methodName, value, value != null);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
@@ -132,6 +132,7 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
+		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 	}
 
