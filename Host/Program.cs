@@ -9,13 +9,13 @@ using UnityEngine;
 
 public static class GameHost
 {
-	static int logShown;
+	static int logShown, javaShown;
 
 	/// <summary>Registers the game's scenes and loads the first one.</summary>
 	public static void Launch()
 	{
 		Player.Reset();
-		logShown = 0;
+		logShown = javaShown = 0;
 		GameScenes.Register();
 		Player.Start(GameScenes.First);
 		Player.Run(1f);
@@ -51,6 +51,8 @@ public static class GameHost
 		}
 		foreach (string l in Player.Log.Skip(logShown)) output.AppendLine("log: " + l);
 		logShown = Player.Log.Count;
+		foreach (string c in Player.JavaCalls.Skip(javaShown)) output.AppendLine("android: " + c);
+		javaShown = Player.JavaCalls.Count;
 		output.Append(Screen());
 		return output.ToString();
 	}
