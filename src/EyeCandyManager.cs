@@ -75,8 +75,7 @@ public class EyeCandyManager : MonoBehaviour
             pos.x *= GPC.isOpponent(spinner) ? 1 : -1;
             var txtEffect = txtPrefab.Spawn(pos);
             txtEffect.animate(txt, pColor);
-            // This waits powDelay, not txtDelay, so the text spacing follows the pow setting.
-            yield return new WaitForSeconds(powDelay);
+            yield return new WaitForSeconds(txtDelay);
         }
     }
 

@@ -60,8 +60,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
 			using(  AndroidJavaObject  activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
 				
-				AndroidJavaClass fuelPushServices = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
-				fuelPushServices.CallStatic("appExit", timeToNotify, 172800, staminaNotificationTime, dailyLoginNotificationTime,weeklyLoginNotificationTime,monthlyLoginNotificationTime);
+				using (AndroidJavaClass fuelPushServices = new AndroidJavaClass("com.velmevo.PushManager.MainActivity"))
+					fuelPushServices.CallStatic("appExit", timeToNotify, 172800, staminaNotificationTime, dailyLoginNotificationTime,weeklyLoginNotificationTime,monthlyLoginNotificationTime);
 			}
 		}	
 	}
@@ -73,8 +73,8 @@ public class FuelPushServiceHandler : MonoBehaviour {
 			using(  AndroidJavaObject  activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
 				
-				AndroidJavaClass fuelPushServices = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
-				fuelPushServices.CallStatic("StopService");
+				using (AndroidJavaClass fuelPushServices = new AndroidJavaClass("com.velmevo.PushManager.MainActivity"))
+					fuelPushServices.CallStatic("StopService");
 			}			
 		}		
 	}
@@ -95,10 +95,11 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		} else {
 			print ("OnApplicationResume");
 
-			// A resume in the first 25 seconds of real time returns here. No ad is shown and
-			// StopService is not called for it.
+			// A resume in the first 25 seconds of real time returns here, after StopService. No ad
+			// is shown for it.
 			if (Time.realtimeSinceStartup < INIT_TIME) {
 				Debug.Log ("returning, realtime is : " + Time.realtimeSinceStartup);
+				AppResume();
 				return;
 			}
 			

@@ -211,18 +211,22 @@ public static partial class GameScenes
 		GameObject energy = Node(prefix + "EnergyBar", side, new Vector3(0, 1, 0));
 		EnergyBarScript energyBar = Add<EnergyBarScript>(energy, "bar", Sprite(prefix + "EnergyBarFill", energy.transform, "energy_bar").gameObject,
 			"txtVal", Text(prefix + "EnergyText", energy.transform));
+		// The buttons stand along the energy bar at their energy cost, 423 at 30 (eButtonScript's
+		// setPosition); the holder's scale brings that to 4.23.
+		GameObject buttons = Node(prefix + "AttackButtons", energy.transform, new Vector3(-3, -2, 0));
+		buttons.transform.localScale = new Vector3(0.01f, 0.01f, 1);
 		eButtonScript[] itemButtons = new eButtonScript[3];
 		string[] attacks = new string[8];
 		for (int a = 0; a < attacks.Length; a++)
 			attacks[a] = "attack_" + (a + 1);
 		for (int i = 0; i < itemButtons.Length; i++) {
-			itemButtons[i] = AttackButton(prefix + "ItemButton" + (i + 1), energy.transform, new Vector3(1.5f * i, -2, 0), null, attacks);
+			itemButtons[i] = AttackButton(prefix + "ItemButton" + (i + 1), buttons.transform, null, attacks);
 			itemButtons[i].collider.enabled = false;
 			itemButtons[i].gameObject.SetActive(false);
 		}
 		EnergyBarHandler handler = Add<EnergyBarHandler>(energy, "gameplay", gameplay, "spinner", spinner, "energyBarUI", energyBar,
-			"btnPunch", AttackButton(prefix + "PunchButton", energy.transform, new Vector3(-3, -2, 0), GPC.ID_PUNCH, new string[] { GPC.ID_PUNCH }),
-			"btnKick", AttackButton(prefix + "KickButton", energy.transform, new Vector3(-1.5f, -2, 0), GPC.ID_KICK, new string[] { GPC.ID_KICK }),
+			"btnPunch", AttackButton(prefix + "PunchButton", buttons.transform, GPC.ID_PUNCH, new string[] { GPC.ID_PUNCH }),
+			"btnKick", AttackButton(prefix + "KickButton", buttons.transform, GPC.ID_KICK, new string[] { GPC.ID_KICK }),
 			"btnAttackItems", itemButtons);
 
 		// The fighter: one child per character id, shown when picked; the attack run goes to
@@ -250,10 +254,9 @@ public static partial class GameScenes
 	/// An attack button: its own sprite greys when unusable, a count text, and one sprite per item it
 	/// can show, named by item id. Punch and kick are default items showing their own sprite.
 	/// </summary>
-	static eButtonScript AttackButton(string name, Transform parent, Vector3 position, string defaultSprite, string[] sprites)
+	static eButtonScript AttackButton(string name, Transform parent, string defaultSprite, string[] sprites)
 	{
 		tk2dUIItem item = Button(name, parent, null, "");
-		item.transform.localPosition = position;
 		GameObject spriteParent = Node(name + "Sprites", item.transform);
 		foreach (string s in sprites)
 			Sprite(s, spriteParent.transform, s).gameObject.SetActive(false);

@@ -30,6 +30,7 @@ public class GangWarSlotsStoreController : MonoBehaviour {
 		int equipedSlot;
 		bool isitemEquiped = Constants.getIsItemEquipped(itemInfo.itemId, out equipedSlot);
 		itemToUse = itemInfo;
+		resetSlotAnimation();
 		// An unlocked item goes to slot selection unless it is already equipped. A locked item is
 		// bought if the player's coins cover its buying amount; otherwise the in-app screen opens.
 		if(isItemUnlocked) {

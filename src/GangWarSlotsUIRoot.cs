@@ -401,6 +401,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
                                 PushBackButtonEventForScreen(() =>
                                 {
                                     pvpScreen.Hide();
+                                    IsUsingFightersList = false;
                                 });
                                 fightersListLoaded = true;
                                 break;
@@ -437,7 +438,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
     /// </summary>
     int leaderboardStatus;
     /// <summary>
-    /// Set when the player opened the leaderboard while it was loading, so success hides the
+    /// Set when the player opened the leaderboard while it was loading, so the reply hides the
     /// loading screen.
     /// </summary>
     bool isShowingConnectingForLeaderboard;
@@ -464,6 +465,11 @@ public class GangWarSlotsUIRoot : GM_UIRootController
                     default:
                         ServerCallHandler.PrintMessageInLog("Network error: " + message);
                         leaderboardStatus = -1;                        
+                        if (isShowingConnectingForLeaderboard)
+                        {
+                            isShowingConnectingForLeaderboard = false;
+                            GM_UILoadingScreenController.HideLoadingScreen();
+                        }
                         break;
                 }
             });

@@ -396,10 +396,9 @@ public class PreferenceManager
 		int val_prev = MAX_XP_VALS[MAX_XP_VALS.Length-2];
 		int val_diff = val - val_prev;
 		int add_val = 110;
-		int level_start = 100;
-		// Uses > rather than <, so xp exactly equal to a bound stays on that level, whereas in the
-		// table an equal value moves to the next level.
-		while(xp > val) {
+		int level_start = 99;
+		// As in the table, xp equal to a bound moves to the next level.
+		while(xp >= val) {
 			val_prev = val;
 			val = val + val_diff + add_val;
 			val_diff = val - val_prev;

@@ -29,6 +29,8 @@ public class ReelScript : MonoBehaviour
     private SpinnerScript parentSpinner;
     private int bot2ndWinCounter = 1;
     readonly int[] itemPos = new int[] { 0, -60, -120 };
+    // One generator for all reels, so reels shuffled within the same tick get their own orders.
+    static readonly System.Random rng = new System.Random();
 
     void Awake()
     {
@@ -230,9 +232,6 @@ public class ReelScript : MonoBehaviour
 
     void Shuffle<T>(List<T> list)
     {
-        // A new System.Random is seeded from the clock, so reels shuffled within the same tick can
-        // get the same order.
-        System.Random rng = new System.Random();
         int n = list.Count;
         while (n > 1)
         {

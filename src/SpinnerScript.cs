@@ -187,8 +187,8 @@ public class SpinnerScript : MonoBehaviour
 		if (isLast) {
 			if(OnSpinningFinished != null){
 				OnSpinningFinished.Invoke();
-				StartCoroutine(processResult());
 			}
+			StartCoroutine(processResult());
 		}
 	}
 

@@ -52,14 +52,14 @@ public class StaminaManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Time left until the fractional part of staminaValue*10 next rolls over; this is a tenth of
-	/// the bar only while maxStamina stays 100. At 0.35, it gives 6*(1-0.5)=3 seconds.
+	/// Time left until the fractional part of staminaValue*10 next rolls over, a tenth of the
+	/// bar. At 0.35 with 600 seconds to fill, it gives 60*(1-0.5)=30 seconds.
 	/// </summary>
 	public static float TimeTillNextStamina {
 		get {
 			float tempSV = staminaValue*10f;
 			tempSV -= (int)tempSV;
-			return (instance.maxSecToRefillStamina/StaminaValueMax)*(1f-tempSV);
+			return (instance.maxSecToRefillStamina/10f)*(1f-tempSV);
 		}
 	}
 	#endregion

@@ -100,6 +100,8 @@ public class eButtonScript : MonoBehaviour {
 		// Energy is scaled against 30 onto MAX_X_POS, so 15 energy gives 211.5.
 		float posValue = (energyConsume/30) * MAX_X_POS;
 		Vector3 nPos = transform.localPosition;
+		nPos.x = posValue;
+		transform.localPosition = nPos;
 	}
 
 	public void setUseState (bool canBeUsed) {

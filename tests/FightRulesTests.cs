@@ -70,6 +70,7 @@ public class FightRulesTests
 		Assert.Equal(new[] { "attack_4", "attack_2", "attack_6" }, bar.btnAttackItems.Select(b => b.SlotItem.itemId));
 		Assert.Equal(new[] { "5", "2", "1" }, bar.btnAttackItems.Select(b => b.txtCount.text));
 		Assert.All(bar.btnAttackItems, b => Assert.True(b.gameObject.activeSelf));
+		Assert.All(bar.btnAttackItems, b => Assert.Equal(b.SlotItem.energyConsumed / 30 * 423, b.transform.localPosition.x));
 
 		bar.fillDebug();
 		bar.setButtonsVisibility();

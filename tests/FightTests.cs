@@ -119,6 +119,20 @@ public class FightTests : IDisposable
 		Fight.Begin();
 		SpinnerScript me = Fight.Me;
 		LineRenderer[] lines = me.lineHandler.lines;
+		// With nothing listening for the spins' end, the spinner still scores its lines
+		SlotsGameplayScript gameplay = UnityEngine.Object.FindObjectOfType<SlotsGameplayScript>();
+		gameplay.enabled = false;
+		bool scored = false;
+		for (int spin = 0; spin < 15 && !scored; spin++)
+		{
+			me.spin();
+			Player.RunUntil(() => scored |= lines.Any(l => l.gameObject.activeSelf), 3);
+			MatchFoundDO match;
+			Assert.Equal(scored, Enumerable.Range(1, 3).Any(line => Patterns.checkRules(line, me.Result, out match) != GPC.NO_PATTERN_FOUND));
+		}
+		Assert.True(scored);
+		gameplay.enabled = true;
+		Player.Run(1f);
 		double lastReel = -1;
 		Action<int, GameObject[], bool, GPC.User> onStop = (id, sprites, isLast, user) => { if (isLast && user == GPC.User.Local) lastReel = Time.time; };
 		ReelScript.OnReelSpinEnd += onStop;

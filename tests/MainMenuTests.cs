@@ -17,6 +17,13 @@ public class MainMenuTests
 		Assert.Contains("text Price_Character_01: Selected", screen);
 		Assert.Equal(1f, HealthManager.HealthPercentage);
 		Assert.Empty(Player.Errors);
+		// Past the level table, as in it, xp at a level's bound is on the next level
+		int xp, xpLimit, xpMinLimit;
+		Constants.CachedServerData_GangBO.experiencePoints = 5835;
+		Assert.Equal(100, PreferenceManager.getXP_LEVEL(out xp, out xpLimit, out xpMinLimit));
+		Assert.Equal(new[] { 5835, 6040 }, new[] { xpMinLimit, xpLimit });
+		Constants.CachedServerData_GangBO.experiencePoints = 6040;
+		Assert.Equal(101, PreferenceManager.getXP_LEVEL());
 	}
 
 	[Fact]
@@ -50,7 +57,11 @@ public class MainMenuTests
 		Assert.Contains("text CashText: 140", screen);
 		Assert.Contains("text Cost2: Purchased", screen);
 		Assert.Contains("text StoreMessage: Select a slot to place item", screen);
-		Assert.Contains("sprite SlotItem2: attack_5", Game.Do("tap 2"));
+		// An equipped item goes to no slot, and leaves none to pick
+		Assert.Contains("text StoreMessage: Item already Equipped", Game.Do("tap Item1"));
+		Assert.Contains("nothing to tap: 1", Game.Do("tap 1"));
+		Assert.Contains("sprite SlotItem2: attack_5", Game.Do("tap Item2", "tap 2"));
+		Assert.Equal("attack_1", Constants.CachedServerData_Slots.First(s => s.slot == 1).Itemname);
 		Assert.Equal("attack_5", Constants.CachedServerData_Slots.First(s => s.slot == 2).Itemname);
 		Assert.Contains("text Coins1: 50", Game.Do("tap Item3", "tap RightArrow", "tap Item1"));
 		Game.Restart();
@@ -62,6 +73,7 @@ public class MainMenuTests
 	{
 		Game.StartPastTutorials();
 		StaminaManager.SetStaminaValues(5);
+		Assert.InRange(StaminaManager.TimeTillNextStamina, 29.9f, 30.1f);
 		string screen = Game.Do("tap PlayButton", "tap FightButton");
 		Assert.Contains("text StaminaMessage: Your stamina will increase in", screen);
 		screen = Game.Do("tap RefillStaminaButton");
@@ -78,6 +90,12 @@ public class MainMenuTests
 		Game.Do("wait 8");
 		Assert.Equal(1f, StaminaManager.StaminaPercentage);
 		Assert.Contains("Sync: Success", string.Join("\n", Player.Log));
+		// Once the stamina animation is over, the bar follows the stamina again
+		Object.FindObjectOfType<GenericMenus.GM_UITopBarController>().AnimateStamina(delegate { });
+		Game.Do("wait 3");
+		StaminaManager.SetStaminaValues(50);
+		Player.Frame();
+		Assert.InRange(Game.Find("StaminaBar").transform.localScale.x, 0.49f, 0.51f);
 	}
 
 	[Fact]
@@ -89,6 +107,11 @@ public class MainMenuTests
 		Assert.Contains("text UserPosition: Your Rank: ", screen);
 		Assert.Contains("AdManager: content request for placement gangwars_leaderboard_promo", screen);
 		Assert.DoesNotContain("text UserPosition", Game.Do("back"));
+		// Opened while it loads, the leaderboard's loading screen goes when the load fails too
+		ServerConstants.SERVER_URL = "http://127.0.0.1:" + (Game.Port + 2) + "/";
+		Object.FindObjectOfType<GangWarSlotsUIRoot>().SendMessage("LoadLeaderboard");
+		Assert.True(Game.Find("LeaderboardButton").GetComponent<tk2dUIItem>().Tap());
+		Assert.DoesNotContain("LoadingText", Game.Do("wait 2"));
 	}
 
 	[Fact]

@@ -68,6 +68,7 @@ public class OnlineAndShopTests
 		List<NewsBO> stored = Enumerable.Range(1, 60).Select(i => new NewsBO { NewsId = 100000 + i, Result = "old news " + i, EventDate = DateTime.Now.AddHours(-2) }).ToList();
 		PreferenceManager.SetNewsJSON(ServerConstants.GetJSONFromObjectNoEncryption(stored));
 		Game.Restart();
+		Game.Do("tap FightOnlineButton", "back");
 		string screen = ShowNews();
 		Assert.Contains("text NewsMessage: " + attacker + " attacked", screen);
 		Assert.Contains("text NewsTime: just now", screen);
@@ -85,6 +86,11 @@ public class OnlineAndShopTests
 		Game.Do("wait 2", "tap FightButton");
 		Assert.True(Game.WaitFor("SlotsGameplay"));
 		Assert.Equal(attackerId, Constants.Opponent_Gang_ID);
+		// The online list was left by back before this fight, so neither it nor the leaderboard reopens
+		Game.FightUntilOver();
+		Game.Do("tap ContinueButton");
+		Assert.True(Game.WaitFor("MainMenu"));
+		Assert.DoesNotContain("UserPosition", Game.Do("wait 3"));
 	}
 
 	[Fact]

@@ -56,11 +56,12 @@ namespace GenericMenus{
 		
 		void ErrorRetryPressed(){
 			
-			// The retry runs before the hide. A retry that reopens this dialog is therefore hidden
-			// straight away.
-			retryCall();
+			// The hide runs before the retry, so a retry that reopens this dialog stays shown.
+			System.Action call = retryCall;
 			
 			HideErrorScreen();
+			
+			call();
 			
 		}
 		

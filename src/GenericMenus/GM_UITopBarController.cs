@@ -124,6 +124,7 @@ namespace GenericMenus{
 			}
 			// Snaps to pure white, because the lerp can stop short of it.
 			bar.color = Color.white;
+			isAnimatingStamina = false;
 			onFinished();
 		}
 	}
