@@ -356,6 +356,18 @@ public class FightTests : IDisposable
 			ReelScript.OnReelSpinEnd -= onStop;
 		}
 		Assert.True(attacks > 0);
+		// The random strategy can take its last candidate: with punch and kick covered and no item, the kick
+		Fight.Begin();
+		EnergyBarHandler bot = Fight.Foe.energyBarHandler;
+		int movesFrom = Player.Log.Count;
+		for (int i = 0; i < 30 && !Player.Log.Skip(movesFrom).Contains("Bot Kick"); i++)
+		{
+			bot.fillDebug();
+			Fight.Me.playerHpBar.fillHp(35);
+			bot.SendMessage("botMoveRandom");
+			Player.Run(1f);
+		}
+		Assert.Contains("Bot Kick", Player.Log.Skip(movesFrom));
 		Assert.Empty(Player.Errors);
 	}
 
