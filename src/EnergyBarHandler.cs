@@ -23,7 +23,7 @@ public class EnergyBarHandler : MonoBehaviour
 	/// other two. Example: 5,1,3 (total 9), random picked, gives 5,2,4, so random falls from 5/9 to
 	/// 5/11.
 	/// </summary>
-	float[] botProb = {5f,1f,3f};        //probabilities for difficulty levels 0=easy,1=medium,2=hard
+	float[] botProb = {GPC.AI_SEED_RANDOM,GPC.AI_SEED_GREEDY,GPC.AI_SEED_INTELLIGENT};
 	/// <summary>
 	/// Rewritten with running sums on every weighted botMove. The starting values are not read.
 	/// </summary>
@@ -34,8 +34,8 @@ public class EnergyBarHandler : MonoBehaviour
 	void Awake()
 	{
 		inventory = new AttackItemInventory(); 
-		// Each fighter starts with 30 energy.
-		energyBarUI.setEnergyBar(30f);
+		// Each fighter's bar holds up to MAX_ENERGY and starts empty.
+		energyBarUI.setEnergyBar(GPC.MAX_ENERGY);
 		
 		//disable punch kick button for opponent
 		if(GPC.isOpponent(spinner))
@@ -53,12 +53,12 @@ public class EnergyBarHandler : MonoBehaviour
 	
 	public void setDefaultAttackButtonValues()
 	{
-		btnPunch.defaultEnergyConsumption = 2f; 
-		btnKick.defaultEnergyConsumption = 2f;
+		btnPunch.defaultEnergyConsumption = GPC.PunchEnergyConsuption; 
+		btnKick.defaultEnergyConsumption = GPC.KickEnergyConsuption;
 		Debug.Log("Set Default Button Pos");
 		
-		btnPunch.setPosition(2);
-		btnKick.setPosition(2); 
+		btnPunch.setPosition(GPC.PunchEnergyConsuption);
+		btnKick.setPosition(GPC.KickEnergyConsuption); 
 	}
 	
 	public void disableAllButtons()
@@ -98,31 +98,31 @@ public class EnergyBarHandler : MonoBehaviour
 	
 	void OnPunchPressed()
 	{
-		useAttack("punch",null); 
+		useAttack(GPC.ID_PUNCH,null); 
 	}
 
 	void OnKickPressed()
 	{
-		useAttack("kick",null); 
+		useAttack(GPC.ID_KICK,null); 
 	}
 
 	void OnAttackItemOne()
 	{
 		Debug.Log(btnAttackItems[0].SlotItem.optionalName + " pressed"); 
 		
-		useAttack("dynamic",btnAttackItems[0].SlotItem); 
+		useAttack(GPC.ID_DYNAMIC,btnAttackItems[0].SlotItem); 
 	}
 
 	void OnAttackItemTwo()
 	{
 		Debug.Log(btnAttackItems[1].SlotItem.optionalName + " pressed");
-		useAttack("dynamic",btnAttackItems[1].SlotItem); 
+		useAttack(GPC.ID_DYNAMIC,btnAttackItems[1].SlotItem); 
 	}
 
 	void OnAttackItemThree()
 	{
 		Debug.Log(btnAttackItems[2].SlotItem.optionalName + " pressed"); 	
-		useAttack("dynamic",btnAttackItems[2].SlotItem); 
+		useAttack(GPC.ID_DYNAMIC,btnAttackItems[2].SlotItem); 
 	}
 
 	/// <summary>
@@ -161,8 +161,7 @@ public class EnergyBarHandler : MonoBehaviour
             else if( (GPC.TUTORIAL_STEP_NUMBER == 2) && !GPC.isOpponent(spinner) )
             {
                 btnPunch.setUseState(false);
-                // The 2 matches the cost useAttack deducts for punch or kick.
-                if(energyBarUI.Energy >= 2f)
+                if(energyBarUI.Energy >= GPC.KickEnergyConsuption)
                     btnKick.setUseState(true);
                 else btnKick.setUseState(false); 
                 
@@ -172,7 +171,7 @@ public class EnergyBarHandler : MonoBehaviour
             else if( (GPC.TUTORIAL_STEP_NUMBER == 1) && !GPC.isOpponent(spinner))
             {
                 btnKick.setUseState(false);
-                if(energyBarUI.Energy >= 2f)
+                if(energyBarUI.Energy >= GPC.PunchEnergyConsuption)
                     btnPunch.setUseState(true);
                 else btnPunch.setUseState(false); 
                 
@@ -181,11 +180,11 @@ public class EnergyBarHandler : MonoBehaviour
             
             else
             {
-                if(energyBarUI.Energy >= 2f)
+                if(energyBarUI.Energy >= GPC.PunchEnergyConsuption)
                     btnPunch.setUseState(true);
                 else btnPunch.setUseState(false); 
                 
-                if(energyBarUI.Energy >= 2f)
+                if(energyBarUI.Energy >= GPC.KickEnergyConsuption)
                     btnKick.setUseState(true);
                 else btnKick.setUseState(false); 
                 
@@ -195,14 +194,14 @@ public class EnergyBarHandler : MonoBehaviour
         
         // tutorial is showing; 
         
-        if(energyBarUI.Energy >= 2f)
+        if(energyBarUI.Energy >= GPC.PunchEnergyConsuption)
         {
             Debug.Log("active punch");
             btnPunch.setUseState(true);
         }
         else btnPunch.setUseState(false); 
         
-        if(energyBarUI.Energy >= 2f)
+        if(energyBarUI.Energy >= GPC.KickEnergyConsuption)
             btnKick.setUseState(true);
         else btnKick.setUseState(false); 
     }
@@ -301,21 +300,21 @@ public class EnergyBarHandler : MonoBehaviour
 	{
 		switch(itemName)
 		{
-			case "punch" : 
+			case GPC.ID_PUNCH : 
 					
 					spinner.character.playAnimation(GPC.CAnim.Punch,spinner.Character.PunchDamage);
-					energyBarUI.deductEnergy(2f);
+					energyBarUI.deductEnergy(GPC.PunchEnergyConsuption);
             
 					break;
 				
-			case "kick":
+			case GPC.ID_KICK:
 					
 					spinner.character.playAnimation(GPC.CAnim.Kick,spinner.Character.KickDamage);
-					energyBarUI.deductEnergy(2f);
+					energyBarUI.deductEnergy(GPC.KickEnergyConsuption);
 
 					break;
             
-            case "dynamic" :
+            case GPC.ID_DYNAMIC :
             
                     energyBarUI.deductEnergy(pItem.energyConsumed);	
                     // Damage comes from the inventory's record, not from pItem.
@@ -409,8 +408,8 @@ public class EnergyBarHandler : MonoBehaviour
 	{
 		float eb = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= 2f;
-		bool btnKickState = eb >= 2f;
+		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
+		bool btnKickState = eb >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -440,12 +439,12 @@ public class EnergyBarHandler : MonoBehaviour
 		
 		if(btnPunchState)
 		{
-			listMoves.Add(new DoBotMove(1));
+			listMoves.Add(new DoBotMove(DoBotMove.PUNCH));
 		}
 		
 		if(btnKickState)
 		{
-			listMoves.Add(new DoBotMove(2));
+			listMoves.Add(new DoBotMove(DoBotMove.KICK));
 		}
 		
 		for(int i=0;i<btnAttackItems.Length;i++)
@@ -456,7 +455,7 @@ public class EnergyBarHandler : MonoBehaviour
 				
 				if(attackState[i])
 				{
-					listMoves.Add(new DoBotMove(3+i)); 
+					listMoves.Add(new DoBotMove(DoBotMove.DYNAMIC_START+i)); 
 				}
 			}
 		}
@@ -465,7 +464,7 @@ public class EnergyBarHandler : MonoBehaviour
 		if(listMoves.Count>1)
 			randMoveSelect = Random.Range(0,listMoves.Count-1);
 		
-		int selectedMove=0;
+		int selectedMove=DoBotMove.NO_MOVE;
 		
 		
 		if(listMoves.Count!=0)
@@ -481,28 +480,28 @@ public class EnergyBarHandler : MonoBehaviour
 		// resumes after 0.25 s.
 		lastDelay = OPPONENT_VISIBILITY_TIME;
 		
-		if(selectedMove==0)
+		if(selectedMove==DoBotMove.NO_MOVE)
 			lastDelay = .25f;
 		
 		switch(selectedMove)
 		{
-			case 1 :
+			case DoBotMove.PUNCH :
 				OnPunchPressed(); 
 				Debug.Log("Bot Punch");
 				break;
-			case 2:
+			case DoBotMove.KICK:
 				Debug.Log("Bot Kick");
 				OnKickPressed(); 
 				break;
-			case 3:
+			case DoBotMove.D1:
 				OnAttackItemOne();
 				Debug.Log("D1");
 				break;
-			case 4:
+			case DoBotMove.D2:
 				OnAttackItemTwo();
 				Debug.Log("D2");
 				break;
-			case 5:
+			case DoBotMove.D3:
 				OnAttackItemThree();
 				Debug.Log("D3");
 				break;
@@ -523,8 +522,8 @@ public class EnergyBarHandler : MonoBehaviour
 	{
 		float eb = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= 2f;
-		bool btnKickState = eb >= 2f;
+		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
+		bool btnKickState = eb >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -550,12 +549,12 @@ public class EnergyBarHandler : MonoBehaviour
 		
 			if(btnPunchState)
 			{
-				listMoves.Add(new DoBotMove(1));
+				listMoves.Add(new DoBotMove(DoBotMove.PUNCH));
 			}
 			
 			if(btnKickState)
 			{
-				listMoves.Add(new DoBotMove(2));
+				listMoves.Add(new DoBotMove(DoBotMove.KICK));
 			}
 		
 		bool gotNegative=false;
@@ -568,7 +567,7 @@ public class EnergyBarHandler : MonoBehaviour
 				
 				if(attackState[i])
 				{
-					listMoves.Add(new DoBotMove(3+i)); 
+					listMoves.Add(new DoBotMove(DoBotMove.DYNAMIC_START+i)); 
 				}
 				else
 				{
@@ -586,7 +585,7 @@ public class EnergyBarHandler : MonoBehaviour
 		if(listMoves.Count>1)
 			randMoveSelect = Random.Range(0,listMoves.Count-1);
 		
-		int selectedMove=0;
+		int selectedMove=DoBotMove.NO_MOVE;
 		
 		
 		if(listMoves.Count!=0)
@@ -602,28 +601,28 @@ public class EnergyBarHandler : MonoBehaviour
 		
 		lastDelay = OPPONENT_VISIBILITY_TIME;
 		
-		if(selectedMove==0)
+		if(selectedMove==DoBotMove.NO_MOVE)
 			lastDelay = .25f;
 		
 		switch(selectedMove)
 		{
-			case 1 :
+			case DoBotMove.PUNCH :
 				OnPunchPressed(); 
 				break;
 			
-			case 2:
+			case DoBotMove.KICK:
 				OnKickPressed(); 
 				break;
 			
-			case 3:
+			case DoBotMove.D1:
 				OnAttackItemOne();
 				break;
 			
-			case 4:
+			case DoBotMove.D2:
 				OnAttackItemTwo();
 				break;
 			
-			case 5:
+			case DoBotMove.D3:
 				OnAttackItemThree();
 				break;
 			default:
@@ -638,8 +637,8 @@ public class EnergyBarHandler : MonoBehaviour
 	{
 		float eb = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= 2f;
-		bool btnKickState = eb >= 2f;
+		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
+		bool btnKickState = eb >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -670,17 +669,17 @@ public class EnergyBarHandler : MonoBehaviour
 		// options.
 		if(rand<75)
 		{
-			listMoves.Add(new DoBotMove(0));
+			listMoves.Add(new DoBotMove(DoBotMove.NO_MOVE));
 		}
 		
 		if(btnPunchState)
 		{
-			listMoves.Add(new DoBotMove(1));
+			listMoves.Add(new DoBotMove(DoBotMove.PUNCH));
 		}
 		
 		if(btnKickState)
 		{
-			listMoves.Add(new DoBotMove(2));
+			listMoves.Add(new DoBotMove(DoBotMove.KICK));
 		}
 		
 		for(int i=0;i<btnAttackItems.Length;i++)
@@ -691,7 +690,7 @@ public class EnergyBarHandler : MonoBehaviour
 				
 				if(attackState[i])
 				{
-					listMoves.Add(new DoBotMove(3+i)); 
+					listMoves.Add(new DoBotMove(DoBotMove.DYNAMIC_START+i)); 
 				}
 			}
 		}
@@ -701,7 +700,7 @@ public class EnergyBarHandler : MonoBehaviour
 			randMoveSelect = Random.Range(0,listMoves.Count);
 		
 		
-		int selectedMove=0;
+		int selectedMove=DoBotMove.NO_MOVE;
 		
 		if(listMoves.Count!=0)
 		{
@@ -710,28 +709,28 @@ public class EnergyBarHandler : MonoBehaviour
 		
 		lastDelay = OPPONENT_VISIBILITY_TIME;
 		
-		if(selectedMove==0)
+		if(selectedMove==DoBotMove.NO_MOVE)
 			lastDelay = .25f;
 		
 		switch(selectedMove)
 		{
-			case 1 :
+			case DoBotMove.PUNCH :
 				OnPunchPressed(); 
 				Debug.Log("Bot Punch");
 				break;
-			case 2:
+			case DoBotMove.KICK:
 				Debug.Log("Bot Kick");
 				OnKickPressed(); 
 				break;
-			case 3:
+			case DoBotMove.D1:
 				OnAttackItemOne();
 				Debug.Log("D1");
 				break;
-			case 4:
+			case DoBotMove.D2:
 				OnAttackItemTwo();
 				Debug.Log("D2");
 				break;
-			case 5:
+			case DoBotMove.D3:
 				OnAttackItemThree();
 				Debug.Log("D3");
 				break;

@@ -53,7 +53,7 @@ public class GameState : MonoBehaviour
         if (gameplay == null)
         {
             // The gameplay object is found by its "Gameplay" tag once, then cached.
-            gameplay = GameObject.FindGameObjectWithTag("Gameplay").GetComponent<SlotsGameplayScript>();
+            gameplay = GameObject.FindGameObjectWithTag(GPC.T_GAMEPLAY).GetComponent<SlotsGameplayScript>();
         }
     }
 }

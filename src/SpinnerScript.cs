@@ -41,8 +41,8 @@ public class SpinnerScript : MonoBehaviour
     public TextMesh txtResult;
     public GameObject machine;
     // --------------------------------------------------
-    public string[,] Result = new string[3, 5];
-    public GameObject[,] ResultSprites = new GameObject[3,5];
+    public string[,] Result = new string[3, TOTAL_REELS];
+    public GameObject[,] ResultSprites = new GameObject[3,TOTAL_REELS];
 
     #region Unity Functions
     void Awake ()
@@ -196,7 +196,7 @@ public class SpinnerScript : MonoBehaviour
 		/* To Check the whole Result */
 		string res = string.Empty;
 		for(int i=0;i<3;i++){
-            for (int j=0;j<5;j++){
+            for (int j=0;j<TOTAL_REELS;j++){
                 res += Result[i, j] + "\t";
             }
             res += "\n";
@@ -205,11 +205,11 @@ public class SpinnerScript : MonoBehaviour
 		int[] patResult = new int[3];
 		MatchFoundDO mfd = null;
 		List<ResultDO> resultsList = new List<ResultDO> ();
-		// Pattern ids passed to checkRules are 1-based (1..3). -404 means no match on that line,
+		// Pattern ids passed to checkRules are 1-based (1..3). NO_PATTERN_FOUND means no match on that line,
 		// so nothing is drawn or applied.
 		for (int i = 0; i < patResult.Length; i++) {
 			patResult[i] = Patterns.checkRules(i+1, Result,out mfd);
-			if(patResult[i] != -404){
+			if(patResult[i] != GPC.NO_PATTERN_FOUND){
 				lineHandler.drawLine(i+1, patResult[i]);
 				ResultDO rdo = new ResultDO(ItemManager.Instance.getItem(mfd.ItemId),mfd.Count);
 				performOperationOnResult(rdo);

@@ -97,8 +97,8 @@ public class eButtonScript : MonoBehaviour {
 	}
 
 	public void setPosition (float energyConsume) {
-		// Energy is scaled against 30 onto MAX_X_POS, so 15 energy gives 211.5.
-		float posValue = (energyConsume/30) * MAX_X_POS;
+		// Energy is scaled against GPC.MAX_ENERGY (30) onto MAX_X_POS, so 15 energy gives 211.5.
+		float posValue = (energyConsume/GPC.MAX_ENERGY) * MAX_X_POS;
 		Vector3 nPos = transform.localPosition;
 		nPos.x = posValue;
 		transform.localPosition = nPos;
