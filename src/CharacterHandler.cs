@@ -54,20 +54,20 @@ public class CharacterHandler: MonoBehaviour
 		
 		// characterParent needs a child named exactly characterId. Otherwise FindChild returns
 		// null and .gameObject throws.
-		currentCharacter 	=	characterParent.transform.FindChild(characterId.ToString()).gameObject;
+		currentCharacter 	=	characterParent.transform.FindChild(characterId).gameObject;
 		
 		currentCharacter.SetActive(true);
 		
 		if(avatarParent!=null)
 		{
-			avatarParent.transform.FindChild(characterId.ToString()).gameObject.SetActive(true);
+			avatarParent.transform.FindChild(characterId).gameObject.SetActive(true);
 		}
 		
 		
 		// Home and target X are read once, in local space. Melee routines run to oX and back to
 		// startX, so moving either object later is not picked up.
 		startX				=	currentCharacter.transform.localPosition.x;
-		oX 					= 	opponentPos.transform.localPosition.x;
+		oX 					= 	opponentPos.localPosition.x;
 		
 		LeanTween.scale(currentCharacter,ANIM_SCALE,ANIM_TIME).setLoopPingPong();
 		

@@ -57,7 +57,6 @@ public class EnergyBarScript : MonoBehaviour
 	/// </summary>
 	private void updateUI()
 	{
-		Vector3 localScale = bar.transform.localScale;
 		float scale = currentEnergy / maxEnergy;
 		LeanTween.scaleX(bar, scale, BAR_TWEEN_TIME);
 

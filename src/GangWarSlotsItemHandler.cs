@@ -32,7 +32,7 @@ public class GangWarSlotsItemHandler : MonoBehaviour {
 			this.GetComponent<tk2dSprite>().color = new Color(0.2745f,1f,0.471f);
 		}
 		else {
-			cost.text = ((int)rating).ToString() +" Coins";
+			cost.text = rating.ToString() +" Coins";
 			this.GetComponent<tk2dSprite>().color = Color.white;
 		}
 	}

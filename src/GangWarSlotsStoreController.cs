@@ -110,7 +110,7 @@ public class GangWarSlotsStoreController : MonoBehaviour {
 	/// </summary>
 	void resetSlotAnimation() {
 		for(int i = 0; i < slotEquipment.Length; i++) {
-			((ScaleAnimation)slotEquipment[i].GetComponent<ScaleAnimation>()).enabled = false;
+			slotEquipment[i].GetComponent<ScaleAnimation>().enabled = false;
 			slotEquipment[i].transform.parent.collider.enabled = false;
 		}
 	}
@@ -124,22 +124,22 @@ public class GangWarSlotsStoreController : MonoBehaviour {
 		switch(t) {
 		case GPC.ItemType.attack:
 			for(int i = 0; i < 4; i++) {
-				((ScaleAnimation)slotEquipment[i].GetComponent<ScaleAnimation>()).enabled = true;
+				slotEquipment[i].GetComponent<ScaleAnimation>().enabled = true;
 				slotEquipment[i].transform.parent.collider.enabled = true;
 			}
 			break;
 		case GPC.ItemType.defense:
-			((ScaleAnimation)slotEquipment[7].GetComponent<ScaleAnimation>()).enabled = true;
+			slotEquipment[7].GetComponent<ScaleAnimation>().enabled = true;
 			slotEquipment[7].transform.parent.collider.enabled = true;
 			break;
 		case GPC.ItemType.energy:
 			for(int i = 5; i < 7; i++) {
-				((ScaleAnimation)slotEquipment[i].GetComponent<ScaleAnimation>()).enabled = true;
+				slotEquipment[i].GetComponent<ScaleAnimation>().enabled = true;
 				slotEquipment[i].transform.parent.collider.enabled = true;
 			}
 			break;
 		case GPC.ItemType.health:
-			((ScaleAnimation)slotEquipment[4].GetComponent<ScaleAnimation>()).enabled = true;
+			slotEquipment[4].GetComponent<ScaleAnimation>().enabled = true;
 			slotEquipment[4].transform.parent.collider.enabled = true;
 			break;
 		}

@@ -41,7 +41,7 @@ public class LineDrawHandler : MonoBehaviour
 
 		for (int i = 0; i < lineLength; i++)
 		{
-			Vector3 pos = linePointGrid[positions[i][0], positions[i][1]].gameObject.transform.position;
+			Vector3 pos = linePointGrid[positions[i][0], positions[i][1]].transform.position;
 			lines[rowId - 1].SetPosition(i, pos);
 		}
 	}

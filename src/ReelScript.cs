@@ -156,8 +156,7 @@ public class ReelScript : MonoBehaviour
             // ids used by activateSprite.
             if (itemsSprite[a].name[itemsSprite[a].name.Length - 1] == 'a')
             {
-                string name = itemsSprite[a].name.Substring(0, itemsSprite[a].name.Length - 1);
-                itemsSprite[a].name = name;
+                itemsSprite[a].name = itemsSprite[a].name.Substring(0, itemsSprite[a].name.Length - 1);
             }
         }
 

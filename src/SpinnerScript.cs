@@ -95,8 +95,7 @@ public class SpinnerScript : MonoBehaviour
         }
         itemsList.Add("wildcard_1");
         itemsList.Add("wildcard_2");
-        var bo = new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
-        return bo;
+        return new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
     }
 
     /// <summary>
@@ -116,8 +115,7 @@ public class SpinnerScript : MonoBehaviour
         }
         itemsList.Add("wildcard_1");
         itemsList.Add("wildcard_2");
-        var bo = new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
-        return bo;
+        return new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
     }
 
     public void setCharacterProfile (CharacterBo cBo)
@@ -230,7 +228,7 @@ public class SpinnerScript : MonoBehaviour
 		int len = Patterns.Pat5[patId].Length;
 		int[][] posR = Patterns.Pat5[patId];
 		for (int i = 0; i < len; i++) {
-			GameObject sprite = ResultSprites[posR[i][0],posR[i][1]].gameObject;
+			GameObject sprite = ResultSprites[posR[i][0],posR[i][1]];
 			resultSpriteList.Add(sprite);
 			LeanTween.cancel(sprite);
 			resultScale.Add(sprite.transform.localScale);
@@ -264,8 +262,7 @@ public class SpinnerScript : MonoBehaviour
 		return rdo;
 	}
     public void customResult(){
-        int sp = GPC.TUTORIAL_STEP_NUMBER;
-        switch(sp){
+        switch(GPC.TUTORIAL_STEP_NUMBER){
             case 1:
             if (GPC.isOpponent(this)){
             }
