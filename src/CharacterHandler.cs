@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Plays one attack for a fighter: an optional run to the opponent, the animation, the hit effect
 /// and sound, then damage to the opponent through the spinner. setCharacter must run first, because
-/// every routine reads currentCharacter, spinner, startX and oX.
+/// every routine reads currentCharacter, spinner, startX and opponentX.
 /// </summary>
 public class CharacterHandler: MonoBehaviour 
 {	
@@ -33,7 +33,7 @@ public class CharacterHandler: MonoBehaviour
 	public Transform opponentPos;
 	
 	float startX;
-	float oX;
+	float opponentX;
 	
 	SpinnerScript spinner;
 	public GameObject avatarParent;
@@ -64,10 +64,10 @@ public class CharacterHandler: MonoBehaviour
 		}
 		
 		
-		// Home and target X are read once, in local space. Melee routines run to oX and back to
+		// Home and target X are read once, in local space. Melee routines run to opponentX and back to
 		// startX, so moving either object later is not picked up.
 		startX				=	currentCharacter.transform.localPosition.x;
-		oX 					= 	opponentPos.localPosition.x;
+		opponentX			=	opponentPos.localPosition.x;
 		
 		LeanTween.scale(currentCharacter,ANIM_SCALE,ANIM_TIME).setLoopPingPong();
 		
@@ -168,7 +168,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -191,7 +191,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -236,7 +236,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -258,7 +258,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -401,7 +401,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -423,7 +423,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);
@@ -445,7 +445,7 @@ public class CharacterHandler: MonoBehaviour
 	{
 		SoundManager.Instance.playNormalSound("running"); 
 		
-		LeanTween.moveLocalX(currentCharacter,oX,MOVE_TIME).setOnComplete(
+		LeanTween.moveLocalX(currentCharacter,opponentX,MOVE_TIME).setOnComplete(
 			()=> 
 			{
 				animatorHandler.playAnimation(animState);

@@ -406,10 +406,10 @@ public class EnergyBarHandler : MonoBehaviour
 	/// </summary>
 	void botMoveGreedy()
 	{
-		float eb = energyBarUI.Energy;
+		float energy = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
-		bool btnKickState = eb >= GPC.KickEnergyConsuption;
+		bool btnPunchState = energy >= GPC.PunchEnergyConsuption;
+		bool btnKickState = energy >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -451,7 +451,7 @@ public class EnergyBarHandler : MonoBehaviour
 		{
 			if(btnAttackItems[i].gameObject.activeSelf)
 			{
-				attackState[i] = eb >= btnAttackItems[i].SlotItem.energyConsumed;
+				attackState[i] = energy >= btnAttackItems[i].SlotItem.energyConsumed;
 				
 				if(attackState[i])
 				{
@@ -520,10 +520,10 @@ public class EnergyBarHandler : MonoBehaviour
 	/// </summary>
 	void botMoveIntelligent()
 	{
-		float eb = energyBarUI.Energy;
+		float energy = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
-		bool btnKickState = eb >= GPC.KickEnergyConsuption;
+		bool btnPunchState = energy >= GPC.PunchEnergyConsuption;
+		bool btnKickState = energy >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -557,13 +557,13 @@ public class EnergyBarHandler : MonoBehaviour
 				listMoves.Add(new DoBotMove(DoBotMove.KICK));
 			}
 		
-		bool gotNegative=false;
+		bool foundUnaffordableItem=false;
 		
 		for(int i=0;i<btnAttackItems.Length;i++)
 		{
 			if(btnAttackItems[i].gameObject.activeSelf)
 			{
-				attackState[i] = eb >= btnAttackItems[i].SlotItem.energyConsumed;
+				attackState[i] = energy >= btnAttackItems[i].SlotItem.energyConsumed;
 				
 				if(attackState[i])
 				{
@@ -571,7 +571,7 @@ public class EnergyBarHandler : MonoBehaviour
 				}
 				else
 				{
-					gotNegative=true;
+					foundUnaffordableItem=true;
 					break;
 				}
 			}
@@ -590,7 +590,7 @@ public class EnergyBarHandler : MonoBehaviour
 		
 		if(listMoves.Count!=0)
 		{
-			if(!gotNegative){
+			if(!foundUnaffordableItem){
 				for(int i=0;i<listMoves.Count;i++)
 				{
 					if(listMoves[i].id>selectedMove)
@@ -635,10 +635,10 @@ public class EnergyBarHandler : MonoBehaviour
 	
 	void botMoveRandom()
 	{
-		float eb = energyBarUI.Energy;
+		float energy = energyBarUI.Energy;
 		
-		bool btnPunchState = eb >= GPC.PunchEnergyConsuption;
-		bool btnKickState = eb >= GPC.KickEnergyConsuption;
+		bool btnPunchState = energy >= GPC.PunchEnergyConsuption;
+		bool btnKickState = energy >= GPC.KickEnergyConsuption;
 		
 		bool[] attackState = { false,false,false};
 		
@@ -686,7 +686,7 @@ public class EnergyBarHandler : MonoBehaviour
 		{
 			if(btnAttackItems[i].gameObject.activeSelf)
 			{
-				attackState[i] = eb >= btnAttackItems[i].SlotItem.energyConsumed;
+				attackState[i] = energy >= btnAttackItems[i].SlotItem.energyConsumed;
 				
 				if(attackState[i])
 				{

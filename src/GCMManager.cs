@@ -24,8 +24,8 @@ public class GCMManager : MonoBehaviour {
             using (AndroidJavaObject CurrentActivity = Player.GetStatic<AndroidJavaObject>("currentActivity"))
             {
 
-                AndroidJavaClass cls_Ping = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
-                cls_Ping.CallStatic("InitGCM");
+                AndroidJavaClass pushManager = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
+                pushManager.CallStatic("InitGCM");
             }
 		}
 		else{
@@ -67,8 +67,8 @@ public class GCMManager : MonoBehaviour {
             using (AndroidJavaObject CurrentActivity = Player.GetStatic<AndroidJavaObject>("currentActivity"))
             {
 
-                AndroidJavaClass cls_Ping = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
-                cls_Ping.CallStatic("GCMRegisterSuccessfull");
+                AndroidJavaClass pushManager = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
+                pushManager.CallStatic("GCMRegisterSuccessfull");
             }
         }
         else
@@ -90,8 +90,8 @@ public class GCMManager : MonoBehaviour {
             using (AndroidJavaObject CurrentActivity = Player.GetStatic<AndroidJavaObject>("currentActivity"))
             {
 
-                AndroidJavaClass cls_Ping = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
-                cls_Ping.CallStatic("GCMRegisterFailed");
+                AndroidJavaClass pushManager = new AndroidJavaClass("com.velmevo.PushManager.MainActivity");
+                pushManager.CallStatic("GCMRegisterFailed");
             }
         }
         else

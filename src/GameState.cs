@@ -32,7 +32,7 @@ public class GameState : MonoBehaviour
                 }
                 else
                 {
-                    saveGameplay();
+                    findGameplay();
                     if (gameplay != null)
                     {
                         GPC.inAppShowing = false;
@@ -48,7 +48,7 @@ public class GameState : MonoBehaviour
         }
     }
 
-    void saveGameplay()
+    void findGameplay()
     {
         if (gameplay == null)
         {

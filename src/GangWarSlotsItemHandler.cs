@@ -18,7 +18,7 @@ public class GangWarSlotsItemHandler : MonoBehaviour {
 	/// </summary>
 	public void SetupItem(SlotItemDO itemInfo) {
 		WeaponInfo itemServerData = Constants.GetItemInfo(itemInfo.itemId);
-		int rating = (int)itemServerData.buyingAmount;
+		int price = (int)itemServerData.buyingAmount;
 
 		isPurchased = itemServerData.count > 0 ;
 		cachedSelf = itemInfo;
@@ -32,7 +32,7 @@ public class GangWarSlotsItemHandler : MonoBehaviour {
 			this.GetComponent<tk2dSprite>().color = new Color(0.2745f,1f,0.471f);
 		}
 		else {
-			cost.text = rating.ToString() +" Coins";
+			cost.text = price.ToString() +" Coins";
 			this.GetComponent<tk2dSprite>().color = Color.white;
 		}
 	}

@@ -17,7 +17,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
     public static bool IsUsingFightersList = false;
     #region Variables
 
-    private bool hasShowCharacterScreen;
+    private bool hasShownCharacterScreen;
     [SerializeField]
     AnimateTweenUsingPositionArray logo;
     [SerializeField]
@@ -51,7 +51,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
     /// </summary>
     public bool HasShownCharacterScreen
     {
-        get { return hasShowCharacterScreen; }
+        get { return hasShownCharacterScreen; }
     }
 
     #endregion Properties
@@ -146,12 +146,12 @@ public class GangWarSlotsUIRoot : GM_UIRootController
     /// </summary>
     public void ShowCharacterScreen()
     {
-        if (hasShowCharacterScreen)
+        if (hasShownCharacterScreen)
         {
             return;
         }
 
-        hasShowCharacterScreen = true;
+        hasShownCharacterScreen = true;
         characterScreen.gameObject.SetActive(true);
         characterScreen.MoveToPostion(0);
         logo.MoveToPostion(0, true, 0);
@@ -169,7 +169,7 @@ public class GangWarSlotsUIRoot : GM_UIRootController
                 GAEventLogger.AppendAndLogEvent(ref GAEventLogger.RegistrationFlow, "PlayButton", "SplashScreen");
                 CheckAndLoadGameplay();
             }
-            else if (hasShowCharacterScreen)
+            else if (hasShownCharacterScreen)
             {
                 AdManager.ShowPHContent("store_open");
 
@@ -605,27 +605,27 @@ public class GangWarSlotsUIRoot : GM_UIRootController
                 {
                     // Age label of a stored item, e.g. 1 day 5 h gives "1D 5h ago", 2 h 0 m gives
                     // "2h", 45 m gives "45m ago", under a minute gives "just now".
-                    System.TimeSpan temp = System.DateTime.Now - previousList[i].EventDate;
-                    if (temp.Days > 0)
+                    System.TimeSpan age = System.DateTime.Now - previousList[i].EventDate;
+                    if (age.Days > 0)
                     {
-                        previousList[i].EventBefore = temp.Days + "D";
-                        if (temp.Hours > 0)
+                        previousList[i].EventBefore = age.Days + "D";
+                        if (age.Hours > 0)
                         {
-                            previousList[i].EventBefore += " " + temp.Hours + "h ago";
+                            previousList[i].EventBefore += " " + age.Hours + "h ago";
                         }
                     }
-                    else if (temp.Hours > 0)
+                    else if (age.Hours > 0)
                     {
-                        previousList[i].EventBefore = temp.Hours + "h";
-                        if (temp.Minutes > 0)
+                        previousList[i].EventBefore = age.Hours + "h";
+                        if (age.Minutes > 0)
                         {
-                            previousList[i].EventBefore += " " + temp.Minutes + "m ago";
+                            previousList[i].EventBefore += " " + age.Minutes + "m ago";
                         }
                     }
                     else
-                        if (temp.Minutes > 0)
+                        if (age.Minutes > 0)
                     {
-                        previousList[i].EventBefore = temp.Minutes + "m ago";
+                        previousList[i].EventBefore = age.Minutes + "m ago";
                     }
                     else
                     {

@@ -84,15 +84,15 @@ public class HealthManager : MonoBehaviour {
 
     }
 
-    private void SetHealthLocal(float curE, float maxE, float timeToFillOne)
+    private void SetHealthLocal(float curH, float maxH, float timeToFillOne)
     {
         //get the secs from val
-        secondsPlayed = curE * timeToFillOne;
+        secondsPlayed = curH * timeToFillOne;
 
         // set the max health value
-        maxHealth = maxE;
+        maxHealth = maxH;
         // update new value of time to fill
-        maxSecToRefillHealth = maxE * timeToFillOne;
+        maxSecToRefillHealth = maxH * timeToFillOne;
 
         //calc health value from secs played and time to refill
         healthValue = secondsPlayed / maxSecToRefillHealth;
@@ -106,10 +106,10 @@ public class HealthManager : MonoBehaviour {
             waitingForSync = false;
         }
     }
-    private void SetHealthLocal(float curE)
+    private void SetHealthLocal(float curH)
     {
         //calculate secs played based in current energy
-        secondsPlayed = curE * (maxSecToRefillHealth / maxHealth);
+        secondsPlayed = curH * (maxSecToRefillHealth / maxHealth);
 
         //calc health value from secs played and time to refill
         healthValue = secondsPlayed / maxSecToRefillHealth;

@@ -67,17 +67,17 @@ public class ItemManager : MonoBehaviour
 	/// Checks run in a fixed order and the first substring hit wins, so an id containing both
 	/// "attack" and "energy" resolves as attack.
 	/// </summary>
-	private GPC.ItemType getItemType(string name)
+	private GPC.ItemType getItemType(string id)
 	{
-		if (name.Contains(GPC.ItemType.attack.ToString()))
+		if (id.Contains(GPC.ItemType.attack.ToString()))
 			return GPC.ItemType.attack;
-		else if (name.Contains(GPC.ItemType.defense.ToString()))
+		else if (id.Contains(GPC.ItemType.defense.ToString()))
 			return GPC.ItemType.defense;
-		else if (name.Contains(GPC.ItemType.health.ToString()))
+		else if (id.Contains(GPC.ItemType.health.ToString()))
 			return GPC.ItemType.health;
-		else if (name.Contains(GPC.ItemType.energy.ToString()))
+		else if (id.Contains(GPC.ItemType.energy.ToString()))
 			return GPC.ItemType.energy;
-		else if (name.Contains(GPC.ItemType.coin.ToString()))
+		else if (id.Contains(GPC.ItemType.coin.ToString()))
 			return GPC.ItemType.coin;
 		return GPC.ItemType.none;
 	}

@@ -185,7 +185,7 @@ public class PreferenceManager
 	{
 		PlayerPrefs.SetInt (K_PlayerHealth,pHealth);
 	}
-	public static int getPlayeHealth()
+	public static int getPlayerHealth()
 	{
 		return PlayerPrefs.GetInt (K_PlayerHealth, BASE_HEALTH);
 	}
@@ -195,20 +195,20 @@ public class PreferenceManager
 	/// </summary>
 	public static void UpdatePlayerHealth(int pHealth)
 	{
-		setPlayerHealth (getPlayeHealth () + pHealth);
+		setPlayerHealth (getPlayerHealth () + pHealth);
 	}
 
 	public static void setPlayerPower(int pPower)
 	{
 		PlayerPrefs.SetInt (K_PlayerPower,pPower);
 	}
-	public static int getPlayePower()
+	public static int getPlayerPower()
 	{
 		return PlayerPrefs.GetInt (K_PlayerPower,BASE_POWER);
 	}
 	public static void UpdatePlayerPower(int pPower)
 	{
-		setPlayerPower (getPlayePower () + pPower);
+		setPlayerPower (getPlayerPower () + pPower);
 	}
 
 	public static bool getGameTutorialShowin()
@@ -345,9 +345,9 @@ public class PreferenceManager
 			return false;
 		}
 	}
-	public static void setKillShot(int pKIllShot)
+	public static void setKillShot(int pKillShot)
 	{
-		PlayerPrefs.SetInt(K_KillShots,pKIllShot);
+		PlayerPrefs.SetInt(K_KillShots,pKillShot);
 	}
 	public static void upgradeKillShots(int pKillshot)
 	{

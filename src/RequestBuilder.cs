@@ -31,7 +31,7 @@ public static class RequestBuilder
 		public const string GangIDAlias = "gangId";
 		public const string ItemIDAlias = "ItemId";
 		public const string IsDiscountedAlias = "IsDiscounted";
-		public const string RefillTpyeAlias = "Id";
+		public const string RefillTypeAlias = "Id";
 		public const string SyncEnergyAlias = "CurrentEnergy";
 		public const string SyncHealthAlias = "CurrentHealth";
 		public const string SyncStaminaAlias = "CurrentStamina";
@@ -187,7 +187,7 @@ public static class RequestBuilder
 
 
 
-	public static request GetRefillPurchaseRequestObject(int refillTpye)
+	public static request GetRefillPurchaseRequestObject(int refillType)
 	{
 		return new request()
 		{
@@ -198,7 +198,7 @@ public static class RequestBuilder
 				{RequestParamKeys.PageNameAlias,"gwslot_AvailstatsRefill.aspx"},
 				{RequestParamKeys.IMEI_Alias,ServerConstants.IMEI_VALUE},
 				{RequestParamKeys.GangIDAlias,Constants.CachedServerData_GangBO.GangId},
-				{RequestParamKeys.RefillTpyeAlias,refillTpye}
+				{RequestParamKeys.RefillTypeAlias,refillType}
 			}
 		};
 	}

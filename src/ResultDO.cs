@@ -8,16 +8,16 @@ public class ResultDO
 {
     SlotItemDO item;
     int payLine;
-    public ResultDO(SlotItemDO pItem, int c)
+    public ResultDO(SlotItemDO pItem, int pPayLine)
     {
         item = pItem;
-        payLine = c;
+        payLine = pPayLine;
     }
 
-    public void setResult(SlotItemDO pItem, int c)
+    public void setResult(SlotItemDO pItem, int pPayLine)
     {
         item = pItem;
-        payLine = c;
+        payLine = pPayLine;
     }
 
     public void printResult()

@@ -8,25 +8,25 @@ public class ScaleAnimation : MonoBehaviour {
 
 	public float intensity = 1;
 	public float limit = 1;
-	float sc;
-	float offset = -1;
+	float scale;
+	float direction = -1;
 	// Use this for initialization
 	void Start () {
-		sc = transform.localScale.x;
+		scale = transform.localScale.x;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		sc = sc + offset * intensity * Time.deltaTime;
-		if(sc > 1 + limit) {
-			sc = 1 + limit;
-			offset = -1;
+		scale = scale + direction * intensity * Time.deltaTime;
+		if(scale > 1 + limit) {
+			scale = 1 + limit;
+			direction = -1;
 		}
-		else if(sc < 1 - limit) {
-			sc = 1 - limit;
-			offset = 1;
+		else if(scale < 1 - limit) {
+			scale = 1 - limit;
+			direction = 1;
 		}
-		transform.localScale = new Vector3(sc, sc, 1);
+		transform.localScale = new Vector3(scale, scale, 1);
 	}
 
 	/// <summary>

@@ -108,7 +108,7 @@ public class SlotsGameplayScript : MonoBehaviour {
             GPC.isGameOver = true;
             btnSpin.collider.enabled = false;
             // Saved for showNextScreen, because Invoke cannot pass arguments.
-            uKilled = userKilled;
+            killedUser = userKilled;
             if (!PreferenceManager.getGameTutorialShowin())
             {
                 Invoke("showTutorialComplete", 2.5f);
@@ -124,11 +124,11 @@ public class SlotsGameplayScript : MonoBehaviour {
 		tutorialScript.showTutorialComplete ();
 	}
 	
-    GPC.User uKilled;
+    GPC.User killedUser;
     public void showNextScreen()
     {
 		GM_UILoadingScreenController.ShowLoadingScreen("Saving");
-        setValues(uKilled);
+        setValues(killedUser);
     }
 
     void OnSpinClicked()

@@ -22,7 +22,7 @@ public class SoundManager : MonoBehaviour {
         GameObject go = attackSounds.transform.FindChild(key).gameObject;
         if (go != null)
         {
-            StartCoroutine(pSound(go.audio,delay));
+            StartCoroutine(playSoundAfterDelay(go.audio,delay));
         }
         // Any attack sound stops the "running" sound at once.
         stopNormalSound("running",0);
@@ -35,7 +35,7 @@ public class SoundManager : MonoBehaviour {
         GameObject go = this.transform.FindChild(key).gameObject;
         if (go != null)
         {
-            StartCoroutine(pSound(go.audio, delay));
+            StartCoroutine(playSoundAfterDelay(go.audio, delay));
         }
     }
 
@@ -51,7 +51,7 @@ public class SoundManager : MonoBehaviour {
     /// <summary>
     /// delay is in seconds before playback starts.
     /// </summary>
-    IEnumerator pSound(AudioSource audio,float delay)
+    IEnumerator playSoundAfterDelay(AudioSource audio,float delay)
     {
         yield return new WaitForSeconds(delay);
         audio.playSound();

@@ -83,10 +83,10 @@ public class SpinnerScript : MonoBehaviour
     /// <summary>
     /// After generated from server item list. 
     /// </summary>
-    private CharacterBo createCharacterBo(string charId, List<slotsBo> CachedServerData_Slots)
+    private CharacterBo createCharacterBo(string characterId, List<slotsBo> slots)
     {
         var itemsList = new List<string>();
-        foreach (var item in CachedServerData_Slots)
+        foreach (var item in slots)
         {
             itemsList.Add(item.Itemname);
             if(item.Itemname.Contains("energy")){
@@ -95,13 +95,13 @@ public class SpinnerScript : MonoBehaviour
         }
         itemsList.Add("wildcard_1");
         itemsList.Add("wildcard_2");
-        return new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
+        return new CharacterBo(characterId, itemsList, GPC.getPunchValue(characterId), GPC.getKickValue(characterId));
     }
 
     /// <summary>
     /// Same expansion as the slotsBo overload, for plain name lists.
     /// </summary>
-    private CharacterBo createCharacterBo(string charId, List<string> pList)
+    private CharacterBo createCharacterBo(string characterId, List<string> pList)
     {
         var itemsList = new List<string>();
         foreach (var item in pList)
@@ -115,7 +115,7 @@ public class SpinnerScript : MonoBehaviour
         }
         itemsList.Add("wildcard_1");
         itemsList.Add("wildcard_2");
-        return new CharacterBo(charId, itemsList, GPC.getPunchValue(charId), GPC.getKickValue(charId));
+        return new CharacterBo(characterId, itemsList, GPC.getPunchValue(characterId), GPC.getKickValue(characterId));
     }
 
     public void setCharacterProfile (CharacterBo cBo)
@@ -337,10 +337,10 @@ public class SpinnerScript : MonoBehaviour
 	{
 		// Skipped once the game is over.
 		if (!GPC.isGameOver)
-			StartCoroutine(dAnimRoutine());
+			StartCoroutine(deathAnimRoutine());
 	}
 
-	IEnumerator dAnimRoutine ()
+	IEnumerator deathAnimRoutine ()
 	{
 		yield return new WaitForSeconds(0.25f);
 		// Stops any tween on the character and resets its scale, so the die animation plays at
@@ -353,10 +353,10 @@ public class SpinnerScript : MonoBehaviour
 	public void winAnimation ()
 	{
 		if (!GPC.isGameOver)
-			StartCoroutine(wAnimRoutine());
+			StartCoroutine(winAnimRoutine());
 	}
 
-	IEnumerator wAnimRoutine()
+	IEnumerator winAnimRoutine()
 	{
 		yield return new WaitForSeconds(1);
 		character.animatorHandler.playAnimation (GPC.CAnim.Win);

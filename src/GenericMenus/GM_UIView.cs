@@ -8,7 +8,7 @@ namespace GenericMenus{
 	[RequireComponent(typeof(AnimateTweenUsingPositionArray))]
 	public class GM_UIView : MonoBehaviour {
 		
-		AnimateTweenUsingPositionArray self;
+		AnimateTweenUsingPositionArray mover;
 		
 		[SerializeField]
 		int ShowPosition;
@@ -18,7 +18,7 @@ namespace GenericMenus{
 		
 		protected virtual void Awake(){
 			
-			self = GetComponent<AnimateTweenUsingPositionArray>();
+			mover = GetComponent<AnimateTweenUsingPositionArray>();
 		}
 		
 		public virtual void Show(){
@@ -29,13 +29,13 @@ namespace GenericMenus{
 		
 		public virtual void Show(float delay){
 			
-			self.MoveToPostion(ShowPosition, false, delay);
+			mover.MoveToPostion(ShowPosition, false, delay);
 			
 		}
 		
 		public virtual void Show(float delay, System.Action onShown)
 		{			
-			self.MoveToPostion(ShowPosition, false, delay, onShown);
+			mover.MoveToPostion(ShowPosition, false, delay, onShown);
 		}
 		
 		public virtual void Show(System.Action onShown)
@@ -52,7 +52,7 @@ namespace GenericMenus{
 		public virtual void MoveScreenToPosition(int pos, float delay){
 			
 			// An out-of-range pos is ignored, and the view stays where it is.
-			self.MoveToPostion(pos, false ,delay);
+			mover.MoveToPostion(pos, false ,delay);
 			
 		}
 		
@@ -62,7 +62,7 @@ namespace GenericMenus{
 		/// </summary>
 		public virtual void MoveScreenToPosition(int pos, float delay, System.Action onShown)
 		{			
-			self.MoveToPostion(pos, false, delay, onShown);
+			mover.MoveToPostion(pos, false, delay, onShown);
 		}
 		public virtual void MoveScreenToPosition(int pos, System.Action onShown)
 		{
@@ -72,13 +72,13 @@ namespace GenericMenus{
 		public virtual void Hide(){
 			
 			// Hide without a callback starts at once, with no delay.
-			self.MoveToPostion(HidePosition);
+			mover.MoveToPostion(HidePosition);
 			
 		}
 		
 		public virtual void Hide(System.Action onHidden)
 		{
-			self.MoveToPostion(HidePosition, false, 0f, onHidden);
+			mover.MoveToPostion(HidePosition, false, 0f, onHidden);
 		}
 	}
 	
