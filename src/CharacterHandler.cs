@@ -368,7 +368,7 @@ public class CharacterHandler: MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Molotov and dynamite throw no item and use pow variant 4.
+	/// Molotov and dynamite throw no item and show four pow effects.
 	/// </summary>
 	IEnumerator molotovRoutine(GPC.CAnim animState,float pDamage)
 	{

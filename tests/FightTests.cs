@@ -49,7 +49,7 @@ static class Fight
 	public static bool Usable(eButtonScript button) { return button.gameObject.activeSelf && button.collider.enabled; }
 }
 
-/// <summary>Jobs 4 to 9: play, spin, attacks, the opponent's moves, the end of a fight and the gameplay tutorial.</summary>
+/// <summary>Play, spin, attacks, the opponent's moves, the end of a fight and the gameplay tutorial.</summary>
 public class FightTests : IDisposable
 {
 	/// <summary>
