@@ -203,8 +203,8 @@ public class SpinnerScript : MonoBehaviour
 		int[] patResult = new int[3];
 		MatchFoundDO mfd = null;
 		List<ResultDO> resultsList = new List<ResultDO> ();
-		// Pattern ids passed to checkRules are 1-based (1..3). NO_PATTERN_FOUND means no match on that line,
-		// so nothing is drawn or applied.
+		// Pattern ids passed to checkRules are 1-based (1..3). NO_PATTERN_FOUND means no match on that
+		// line, so nothing is drawn or applied.
 		for (int i = 0; i < patResult.Length; i++) {
 			patResult[i] = Patterns.checkRules(i+1, Result,out mfd);
 			if(patResult[i] != GPC.NO_PATTERN_FOUND){
